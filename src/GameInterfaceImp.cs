@@ -26,7 +26,7 @@ public class GameInterfaceImp : GameInterface
 			ViewPresenterMono<MapViewPresenter, MapView>.Instance.UpdateCoins();
 			return;
 		}
-		if (GameMgr.Instance.freeGt == FreeGetType.FreeTicket)
+		if (GameMgr.Instance.freeGt == FreeGetType.FreeTickets)
 		{
 			PlayerManager.Instance.AddTickets(1);
 			ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Got " + 1 + " Ticket.");
