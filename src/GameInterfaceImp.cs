@@ -38,7 +38,8 @@ public class GameInterfaceImp : GameInterface
 		{
 			PlayerManager.Instance.AddNos(3);
 			ViewPresenterMono<TipViewPresenter, TipView>.Instance.UpdateTipMessage("Got " + 3 + " nos");
-			ViewPresenterMono<GameViewPresenter, GameView>.Instance.UpdateFullNum();
+			ViewPresenterMono<CarsViewPresenter, CarsView>.Instance.UpdateTickets();
+			ViewPresenterMono<MapViewPresenter, MapView>.Instance.UpdateTicketsAndNos();
 		}
 	}
 }

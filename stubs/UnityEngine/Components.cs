@@ -1,0 +1,65 @@
+// Stand-in for the UnityEngine engine API (not Unity's code): the built-in components the game
+// uses besides physics and UI — AudioSource, Camera, Light, Renderer, MeshRenderer.
+// Nothing is heard or drawn; they keep their state.
+namespace UnityEngine
+{
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public float volume = 1f;
+		public bool mute;
+		public float pitch = 1f;
+		public bool loop;
+		public bool playOnAwake = true;
+		bool playing;
+		double startedAt;
+
+		// A clip stops by itself after its length (real time) unless it loops.
+		public bool isPlaying { get { return playing && (loop || Time.unscaledNow - startedAt < clip.length); } }
+
+		public void Play()
+		{
+			if (!isActiveAndEnabled || clip == null) return;
+			playing = true;
+			startedAt = Time.unscaledNow;
+		}
+		public void Stop() { playing = false; }
+		public void Pause() { playing = false; }
+		// A one-shot does not change isPlaying.
+		public void PlayOneShot(AudioClip oneShot) { }
+
+		internal override void EngineEnable() { if (playOnAwake) Play(); }
+		internal override void EngineDisable() { playing = false; }
+	}
+
+	public class Camera : Behaviour
+	{
+		public float fieldOfView = 60f;
+	}
+
+	public class Light : Behaviour { }
+
+	public class Renderer : Component
+	{
+		[SerializeField] Material shared;
+		bool own;
+
+		// As in Unity: reading `material` first gives the renderer its own copy of a shared material.
+		public Material material
+		{
+			get
+			{
+				if (!own && shared != null) shared = new Material(shared);
+				own = true;
+				return shared;
+			}
+			set
+			{
+				shared = value;
+				own = true;
+			}
+		}
+	}
+
+	public class MeshRenderer : Renderer { }
+}

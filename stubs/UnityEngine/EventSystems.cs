@@ -1,0 +1,30 @@
+// Stand-in for the UnityEngine.EventSystems API (not Unity's code): pointer event data and
+// EventTrigger, whose entries the host fires (EngineHost.PointerDown/PointerUp).
+using System.Collections.Generic;
+using UnityEngine.Events;
+
+namespace UnityEngine.EventSystems
+{
+	public class BaseEventData { }
+
+	public class PointerEventData : BaseEventData { }
+
+	public enum EventTriggerType
+	{
+		PointerEnter, PointerExit, PointerDown, PointerUp, PointerClick, Drag, Drop, Scroll,
+		UpdateSelected, Select, Deselect, Move, InitializePotentialDrag, BeginDrag, EndDrag, Submit, Cancel
+	}
+
+	public class EventTrigger : MonoBehaviour
+	{
+		public class TriggerEvent : UnityEvent<BaseEventData> { }
+
+		public class Entry
+		{
+			public EventTriggerType eventID = EventTriggerType.PointerClick;
+			public TriggerEvent callback = new TriggerEvent();
+		}
+
+		public List<Entry> triggers = new List<Entry>();
+	}
+}

@@ -1,0 +1,112 @@
+// Stand-in for the UnityEngine engine API (not Unity's code): MonoBehaviour — script messages
+// found by reflection, coroutines (Coroutine, WaitForSeconds) and Invoke by method name.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	public class MonoBehaviour : Behaviour
+	{
+		internal bool started;
+
+		static readonly Dictionary<(Type, string, Type), MethodInfo> methods = new Dictionary<(Type, string, Type), MethodInfo>();
+
+		public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartCoroutine(this, routine); }
+		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
+		public void StopAllCoroutines() { EngineHost.StopCoroutines(this); }
+
+		// Calls the named method (any access level) after `time` scaled seconds.
+		public void Invoke(string methodName, float time)
+		{
+			MethodInfo m = Method(GetType(), methodName, null);
+			if (m == null) Debug.LogError("Trying to Invoke method: " + GetType().Name + "." + methodName + " couldn't be called.");
+			else EngineHost.invokes.Add(new EngineHost.InvokeCall { owner = this, name = methodName, method = m, at = Time.now + time });
+		}
+		public void CancelInvoke() { EngineHost.invokes.RemoveAll(c => ReferenceEquals(c.owner, this)); }
+		public bool IsInvoking(string methodName) { return EngineHost.invokes.Exists(c => ReferenceEquals(c.owner, this) && c.name == methodName); }
+
+		internal override void EngineAwake() { Send("Awake"); }
+		internal override void EngineEnable() { Send("OnEnable"); }
+		internal override void EngineDisable() { Send("OnDisable"); }
+		internal override void EngineDestroy() { Send("OnDestroy"); }
+
+		// Calls the script's message if it declares one; a Start returning IEnumerator runs as a coroutine.
+		internal void Send(string message, Type argType = null, object arg = null)
+		{
+			MethodInfo m = Method(GetType(), message, argType);
+			if (m == null) return;
+			object r = Call(m, argType == null ? null : new[] { arg });
+			if (r is IEnumerator e) StartCoroutine(e);
+		}
+
+		internal object Call(MethodInfo m, object[] args)
+		{
+			return m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args, null);
+		}
+
+		// The most derived declaration, public or not, up to (excluding) MonoBehaviour.
+		static MethodInfo Method(Type type, string name, Type argType)
+		{
+			var key = (type, name, argType);
+			if (methods.TryGetValue(key, out MethodInfo found)) return found;
+			Type[] args = argType == null ? Type.EmptyTypes : new[] { argType };
+			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+			{
+				found = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, args, null);
+				if (found != null) break;
+			}
+			methods[key] = found;
+			return found;
+		}
+	}
+
+	// A running coroutine: a stack of nested IEnumerators and what the top one waits for.
+	public sealed class Coroutine
+	{
+		internal MonoBehaviour owner;
+		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+		internal double waitUntil;
+		internal Coroutine waitFor;
+		internal int lastFrame;
+		internal bool done;
+
+		internal Coroutine() { }
+
+		// Runs until the next yield that waits.
+		internal void Step()
+		{
+			waitFor = null;
+			waitUntil = 0;
+			while (!done)
+			{
+				IEnumerator top = stack.Peek();
+				if (!top.MoveNext())
+				{
+					stack.Pop();
+					if (stack.Count == 0) done = true;
+					continue;
+				}
+				object y = top.Current;
+				if (y is IEnumerator nested) { stack.Push(nested); continue; }
+				if (y is WaitForSeconds w) waitUntil = Time.now + w.seconds;
+				else if (y is Coroutine c) waitFor = c;
+				return;
+			}
+		}
+
+		internal bool Ready
+		{
+			get { return lastFrame < Time.frames && (waitFor == null || waitFor.done) && Time.now >= waitUntil - 1e-6; }
+		}
+	}
+
+	// Waits the given scaled seconds.
+	public sealed class WaitForSeconds
+	{
+		internal readonly float seconds;
+
+		public WaitForSeconds(float seconds) { this.seconds = seconds; }
+	}
+}
