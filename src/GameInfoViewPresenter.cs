@@ -101,7 +101,6 @@ public class GameInfoViewPresenter : ViewPresenterMono<GameInfoViewPresenter, Ga
 
     public void BreforTen(bool b)
     {
-        ViewComponent.ImgDict["imgTen"].gameObject.SetActive(b);
         cs.enabled = b;
     }
 }

@@ -42,9 +42,13 @@ public class GamePlay : MonoBehaviour
         ViewPresenterMono<GameInfoViewPresenter, GameInfoView>.Instance.ShowPanel();
     }
 
+    // Once the run is over (crash or time out) nothing more is counted.
     void Update()
     {
-        GameMgr.Instance.GameUpdate();
+        if (!GameMgr.Instance.over)
+        {
+            GameMgr.Instance.GameUpdate();
+        }
     }
 
     void LateUpdate()

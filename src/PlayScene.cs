@@ -167,6 +167,8 @@ public static class PlayScene
         Text time = SceneKit.Txt("txtTime", panel);
         TimeBlink blink = time.gameObject.AddComponent<TimeBlink>();
         blink.text = time;
+        blink.overlay = SceneKit.Img("imgTen", panel, false).gameObject;
+        SceneKit.Txt("txtTen", blink.overlay.transform, "LAST 10 SECONDS");
         blink.enabled = false;
         SceneKit.Texts(panel, "txtTarget", "txtSpeed", "txtGear", "txtDistance", "txtScore", "txtMiss", "txtMissLeft");
         Image high = SceneKit.Img("imgHighSpeed", panel, false);
@@ -176,7 +178,6 @@ public static class PlayScene
         SceneKit.Texts(props.transform, "txtYellow", "txtGreen", "txtBlue");
         SceneKit.Txt("txtPassLeft", SceneKit.Img("imgPassLeft", panel, false).transform, "NEAR MISS");
         SceneKit.Txt("txtPassRight", SceneKit.Img("imgPassRight", panel, false).transform, "NEAR MISS");
-        SceneKit.Txt("txtTen", SceneKit.Img("imgTen", panel, false).transform, "LAST 10 SECONDS");
     }
 
     // 暂停
@@ -193,9 +194,10 @@ public static class PlayScene
         SceneKit.Buttons(container.transform, "btnResume", "btnRestart", "btnMenu", "btnShowSet", "btnRank", "btnLevel", "btnGame1", "btnGame2");
 
         Image set = SceneKit.Img("imgSet", panel, false);
+        SceneKit.Txt("txtSet", set.transform, "SETTINGS: SOUND, MIRRORS, CAMERA, CONTROL");
         SceneKit.Buttons(set.transform, "btnSound", "btnMirrors", "btnClose");
-        view.dropCamera = SceneKit.Drop("dropCamera", set.transform, "Camera 1", "Camera 2", "Camera 3", "Camera 4");
-        view.dropControl = SceneKit.Drop("dropControl", set.transform, "Tilt", "Buttons", "Wheel");
+        view.dropCamera = SceneKit.Drop("dropCamera", set.transform, "CAMERA 1", "CAMERA 2", "CAMERA 3", "CAMERA 4");
+        view.dropControl = SceneKit.Drop("dropControl", set.transform, "TILT", "BUTTONS", "WHEEL");
 
         Image nos = SceneKit.Img("imgNos", panel, false);
         SceneKit.Txt("txtNos0", nos.transform, "5 NOS 1000 COINS");

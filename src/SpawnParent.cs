@@ -12,8 +12,8 @@ public class SpawnParent : MonoBehaviour
 
     // No car appears closer than this ahead of the player.
     public float nearest = 30f;
-    public float minGap = 15f;
-    public float maxGap = 30f;
+    public float minGap = 20f;
+    public float maxGap = 40f;
 
     public float propGap = 40f;
 

@@ -2,13 +2,20 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Blinks the race time red and white while enabled (the last ten seconds).
+/// The last ten seconds: while enabled the overlay shows and the race time blinks red and white.
 /// </summary>
 public class TimeBlink : MonoBehaviour
 {
     public Text text;
 
+    public GameObject overlay;
+
     float t;
+
+    void OnEnable()
+    {
+        overlay.SetActive(true);
+    }
 
     void Update()
     {
@@ -20,5 +27,6 @@ public class TimeBlink : MonoBehaviour
     {
         t = 0;
         text.color = Color.white;
+        overlay.SetActive(false);
     }
 }

@@ -44,6 +44,8 @@ public class GarageTests
         Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=com.racing.moto.fever.iracing", log);
         Assert.Contains("id=com.example.game.one", log);
         Assert.Contains("id=com.example.game.two", log);
+        Assert.Contains("Leaderboard 1: submit 1", log);
+        Assert.Contains("Achievements: submit level 1", log);
 
         Assert.DoesNotContain("txtExit", Run("click btnMore"));
         Assert.Contains("txtMoreGames", Host.Screen());

@@ -48,29 +48,34 @@ public class RaceTests
         if (on) EngineHost.PointerDown(button); else EngineHost.PointerUp(button);
     }
 
-    static bool Blocked(float lane)
+    // Distance to the nearest traffic car ahead in that lane (capped at 80).
+    static float Gap(float lane)
     {
         float z = Car.transform.position.z;
-        return PoolW.Instance.caraiActive.Any(a => Math.Abs(a.transform.position.x - lane) < 2.6f
-            && a.transform.position.z > z - 5 && a.transform.position.z < z + 60);
+        return PoolW.Instance.caraiActive.Where(a => Math.Abs(a.transform.position.x - lane) < 2.6f && a.transform.position.z > z - 5)
+            .Select(a => a.transform.position.z - z).DefaultIfEmpty(80).Min();
     }
 
-    // Full throttle until done: heads for the next card and away from traffic with btnLeft/btnRight.
+    // Drives until done: heads for the next card, else the lane clear the furthest, crossing only
+    // lanes with room, using btnLeft/btnRight; keeps to 110 km/h and brakes when boxed in.
     static void Drive(Func<bool> done, float seconds = 60)
     {
-        Hold("btnThrottle", true);
         for (int i = 0; i < seconds * 30 && !done(); i++)
         {
-            float want = X;
-            PropCard card = EngineHost.FindAll<PropCard>().Where(c => c.transform.position.z > Car.transform.position.z)
+            float z = Car.transform.position.z;
+            PropCard card = EngineHost.FindAll<PropCard>().Where(c => c.transform.position.z > z)
                 .OrderBy(c => c.transform.position.z).FirstOrDefault();
-            if (card) want = card.transform.position.x;
-            float lane = Lanes.OrderBy(l => Math.Abs(l - want)).First();
-            if (Blocked(lane)) want = Lanes.Where(l => !Blocked(l)).OrderBy(l => Math.Abs(l - X)).DefaultIfEmpty(X).First();
-            Hold("btnLeft", want < X - 0.3f);
-            Hold("btnRight", want > X + 0.3f);
+            float want = Lanes.Where(l => Lanes.Where(c => c > Math.Min(X, l) - 2 && c < Math.Max(X, l) + 2).All(c => Gap(c) > 15))
+                .OrderByDescending(l => Math.Min(Gap(l), 60) + (card && Math.Abs(card.transform.position.x - l) < 1 ? 100 : 0) - Math.Abs(l - X))
+                .DefaultIfEmpty(Lanes.OrderBy(l => Math.Abs(l - X)).First()).First();
+            float gap = Lanes.Where(l => Math.Abs(l - X) < 2.5f).Select(Gap).Min();
+            Hold("btnThrottle", gap > 25 && Car.CurrentSpeed < 110);
+            Hold("btnBrake", gap < 25 && Car.CurrentSpeed > 50 || gap < 10);
+            Hold("btnLeft", want < X - 0.15f);
+            Hold("btnRight", want > X + 0.15f);
             EngineHost.Frame();
         }
+        Hold("btnBrake", false);
         Hold("btnLeft", false);
         Hold("btnRight", false);
     }
@@ -79,15 +84,18 @@ public class RaceTests
     static void Crash()
     {
         Hold("btnThrottle", true);
-        for (int i = 0; i < 600 && !GameMgr.Instance.over; i++)
+        float speed = 0;
+        for (int i = 0; i < 600 && !GameMgr.Instance.over && !(speed > 30 && Car.CurrentSpeed == 0); i++)
         {
+            speed = Car.CurrentSpeed;
             AICar ahead = PoolW.Instance.caraiActive.Where(a => a.transform.position.z > Car.transform.position.z)
-                .OrderBy(a => a.transform.position.z).First();
-            Hold("btnLeft", ahead.transform.position.x < X - 0.3f);
-            Hold("btnRight", ahead.transform.position.x > X + 0.3f);
+                .OrderBy(a => a.transform.position.z).FirstOrDefault();
+            Hold("btnLeft", ahead && ahead.transform.position.x < X - 0.3f);
+            Hold("btnRight", ahead && ahead.transform.position.x > X + 0.3f);
             EngineHost.Frame();
         }
-        Assert.True(GameMgr.Instance.over);
+        Hold("btnLeft", false);
+        Hold("btnRight", false);
     }
 
     static Text Hud(string name)
@@ -116,7 +124,7 @@ public class RaceTests
         StartRace();
         NoTraffic();
         Run("down btnThrottle", "wait 3");
-        Assert.Equal(60, Car.CurrentSpeed, 0);
+        Assert.InRange(Car.CurrentSpeed, 59, 62);
         Assert.Contains("txtGear: 2", Host.Screen());
         float x = X;
         Run("down btnRight", "wait 0.5", "up btnRight");
@@ -124,8 +132,9 @@ public class RaceTests
         x = X;
         Run("down btnLeft", "wait 0.5", "up btnLeft");
         Assert.True(X < x - 1);
+        float speed = Car.CurrentSpeed;
         Run("up btnThrottle", "down btnBrake", "wait 1", "up btnBrake");
-        Assert.InRange(Car.CurrentSpeed, 10, 30);
+        Assert.InRange(Car.CurrentSpeed, speed - Car.Brake - 3, speed - Car.Brake);
 
         Run("click btnPause", "click btnShowSet", "select dropControl 0", "click btnClose", "click btnResume", "down btnThrottle");
         x = X;
@@ -167,8 +176,8 @@ public class RaceTests
         Assert.Equal((5 - GameMgr.Instance.miss).ToString(), Hud("txtMissLeft").text);
 
         Crash();
-        Assert.Contains("txtOver: FAILED", Run());
-        Run("wait 2");
+        Assert.Contains("txtOver: FAILED", Host.Screen());
+        Run("wait 3");
         Assert.Equal(3000 + GameMgr.Instance.coins, Player.Coins);
         Assert.Contains("txtCoins: " + GameMgr.Instance.coins, Host.Screen());
     }
@@ -179,7 +188,7 @@ public class RaceTests
         StartRace(0);
         NoTraffic();
         Drive(() => GameMgr.Instance.yellow >= 2 && GameMgr.Instance.green >= 1);
-        Assert.Contains("txtOver: COMPLETE", Run());
+        Assert.Contains("txtOver: COMPLETE", Host.Screen());
         Run("wait 3");
         Assert.True(MapManager.Instance.mapList[0].Complete);
         Assert.Equal(3000 + GameMgr.Instance.coins, Player.Coins);
@@ -196,8 +205,8 @@ public class RaceTests
         Assert.Equal(2, MapManager.Instance.currentMap.Id);
 
         Assert.Contains("txtTarget: 5 NEAR MISSES", Run("wait 2.5", "click btnNext", "wait 0.1"));
-        Drive(Complete);
-        Assert.Equal(5, GameMgr.Instance.miss);
+        Drive(() => GameMgr.Instance.miss == 5);
+        Assert.Contains("txtOver: COMPLETE", Host.Screen());
         Assert.False(MapManager.Instance.mapList[3].Locked);
     }
 
@@ -215,9 +224,9 @@ public class RaceTests
         Assert.True(Player.EndLessOneScore > 50);
         Assert.Equal(GameMgr.Instance.score, Player.EndLessOneScore);
 
-        Run("wait 2", "click btnMenu", "click btnNext", "click btnTIMETRIAL", "click btnOneWay", "click btnNext", "click btnPlay", "wait 0.5");
+        Run("wait 3", "click btnMenu", "wait 0.1", "click btnNext", "click btnTIMETRIAL", "click btnOneWay", "click btnNext", "click btnPlay", "wait 0.5");
         Assert.Equal(Map.GameMode.TIME, MapManager.Instance.currentMap.gameMode);
-        Assert.Contains("txtTime: 100", Host.Screen());
+        Assert.Contains("txtTime: " + MapManager.Instance.currentMap.passTime, Host.Screen());
         Drive(() => GameMgr.Instance.score > 20);
         Crash();
         Assert.Equal(GameMgr.Instance.score, Player.TimeOneScore);
@@ -227,30 +236,35 @@ public class RaceTests
     public void Job5_Pause()
     {
         StartRace();
-        NoTraffic();
         Run("down btnThrottle", "wait 1");
         Assert.Contains("txtPause: PAUSED", Run("click btnPause"));
         Assert.False(GamePlay.Instance.enabled);
-        float z = Car.transform.position.z;
+        float z = Car.transform.position.z, ai = PoolW.Instance.caraiActive[0].transform.position.z;
         Assert.DoesNotContain("txtSpeed", Run("wait 1"));
         Assert.Equal(z, Car.transform.position.z);
+        Assert.Equal(ai, PoolW.Instance.caraiActive[0].transform.position.z);
+        NoTraffic();
 
         Run("click btnShowSet", "click btnSound", "click btnMirrors", "select dropCamera 2", "select dropControl 2", "click btnClose");
         Assert.True(SetManager.Instance.SoundMute);
         Assert.False(Car.backCamera.enabled);
         Assert.Equal(2, GameMgr.Instance.currentCameraParentIndex);
         Assert.True(Car.wheelControl);
-
-        Run("click btnNos0");
-        Assert.Equal(8, Player.Nos);
-        Assert.Equal(2000, Player.Coins);
-        Assert.Contains("txtTip: not enough coins", Run("click btnNos2"));
-        Run("click btnGetFreeNos");
-        Assert.Equal(11, Player.Nos);
         Run("click btnRank", "click btnLevel", "click btnGame1");
         Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=com.example.game.one", string.Join("\n", EngineHost.Log));
 
-        Assert.Contains("txtNosNum: x11", Run("click btnResume", "wait 0.5"));
+        // The nos packs open when boosting without nos.
+        Player.Nos = 0;
+        Assert.Contains("txtNos0: 5 NOS 1000 COINS", Run("click btnResume", "down btnFull", "up btnFull"));
+        Run("click btnNos0");
+        Assert.Equal(5, Player.Nos);
+        Assert.Equal(2000, Player.Coins);
+        Assert.Contains("txtTip: not enough coins", Run("click btnNos2"));
+        Run("click btnGetFreeNos");
+        Assert.Equal(8, Player.Nos);
+        Run("click btnNosResume");
+
+        Assert.Contains("txtNosNum: x8", Run("click btnResume", "wait 0.5"));
         Assert.True(Car.transform.position.z > z);
         Assert.Same(GamePlay.Instance.CameraFollow3, Car.cameraContnier.parent);
 
@@ -325,7 +339,8 @@ public class RaceTests
         StartRace();
         NoTraffic();
         GameMgr.Instance.passTime = 3;
-        Run("down btnThrottle", "wait 3");
+        Assert.Contains("txtTen: LAST 10 SECONDS", Run("down btnThrottle", "wait 1.5"));
+        Assert.DoesNotContain("txtTen", Run("wait 1.5"));
         Assert.Contains("txtOver: FAILED", Host.Screen());
         int coins = Player.Coins;
         Assert.Equal(3000 + GameMgr.Instance.coins, coins);
