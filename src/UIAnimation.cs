@@ -20,7 +20,7 @@ public class UIAnimation : MonoBehaviour
     /// </summary>
     public void TransFontSize(Text t, float from, int to, float duration, float delay)
     {
-        StartCoroutine(FontSize(t, from, to, duration, delay));
+        StartCoroutine(Tween(duration, delay, k => t.fontSize = Mathf.RoundToInt(Mathf.Lerp(from, to, k))));
     }
 
     /// <summary>
@@ -28,7 +28,7 @@ public class UIAnimation : MonoBehaviour
     /// </summary>
     public void TransfromPosition(RectTransform rt, Vector3 from, Vector3 to, float duration, float delay)
     {
-        StartCoroutine(Position(rt, from, to, duration, delay));
+        StartCoroutine(Tween(duration, delay, k => rt.position = Vector3.Lerp(from, to, k)));
     }
 
     /// <summary>
@@ -36,7 +36,7 @@ public class UIAnimation : MonoBehaviour
     /// </summary>
     public void TransFontNum(Text t, float from, int to, float duration, float delay)
     {
-        StartCoroutine(FontNum(t, from, to, duration, delay));
+        StartCoroutine(Tween(duration, delay, k => t.text = ((int)Mathf.Lerp(from, to, k)).ToString()));
     }
 
     /// <summary>
@@ -44,10 +44,13 @@ public class UIAnimation : MonoBehaviour
     /// </summary>
     public void TipViewAni(RectTransform ui)
     {
-        StartCoroutine(Scale(ui, Vector3.one * 0.3f, Vector3.one, 0.2f));
+        StartCoroutine(Tween(0.2f, 0f, k => ui.localScale = Vector3.Lerp(Vector3.one * 0.3f, Vector3.one, k)));
     }
 
-    IEnumerator FontSize(Text t, float from, int to, float duration, float delay)
+    /// <summary>
+    /// Calls step with the fraction 0..1 of the time once a frame after the delay, ending on 1.
+    /// </summary>
+    IEnumerator Tween(float duration, float delay, System.Action<float> step)
     {
         if (delay > 0)
         {
@@ -56,54 +59,10 @@ public class UIAnimation : MonoBehaviour
         float timer = 0f;
         while (timer < duration)
         {
-            t.fontSize = Mathf.RoundToInt(Mathf.Lerp(from, to, timer / duration));
+            step(timer / duration);
             yield return null;
             timer += Time.deltaTime;
         }
-        t.fontSize = to;
-    }
-
-    IEnumerator Position(RectTransform rt, Vector3 from, Vector3 to, float duration, float delay)
-    {
-        if (delay > 0)
-        {
-            yield return new WaitForSeconds(delay);
-        }
-        float timer = 0f;
-        while (timer < duration)
-        {
-            rt.position = Vector3.Lerp(from, to, timer / duration);
-            yield return null;
-            timer += Time.deltaTime;
-        }
-        rt.position = to;
-    }
-
-    IEnumerator FontNum(Text t, float from, int to, float duration, float delay)
-    {
-        if (delay > 0)
-        {
-            yield return new WaitForSeconds(delay);
-        }
-        float timer = 0f;
-        while (timer < duration)
-        {
-            t.text = ((int)Mathf.Lerp(from, to, timer / duration)).ToString();
-            yield return null;
-            timer += Time.deltaTime;
-        }
-        t.text = to.ToString();
-    }
-
-    IEnumerator Scale(RectTransform rt, Vector3 from, Vector3 to, float duration)
-    {
-        float timer = 0f;
-        while (timer < duration)
-        {
-            rt.localScale = Vector3.Lerp(from, to, timer / duration);
-            yield return null;
-            timer += Time.deltaTime;
-        }
-        rt.localScale = to;
+        step(1f);
     }
 }

@@ -364,9 +364,9 @@ public class RaceTests
     {
         StartRace();
         NoTraffic();
-        Player.CurrentExp = 90;
+        Player.CurrentExp = 250;
         Drive(() => GameMgr.Instance.yellow >= 2 && GameMgr.Instance.green >= 1);
-        Assert.Equal(2, Player.CurLevel);
-        Assert.Equal(70, Player.CurrentExp);
+        Assert.Equal(3, Player.CurLevel);
+        Assert.Equal(30, Player.CurrentExp);
     }
 }
