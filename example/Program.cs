@@ -40,7 +40,8 @@ public static class Host
 		EngineHost.Frame();
 	}
 
-	// Runs one command, then one frame (`wait` runs its seconds instead), and returns the screen.
+	// Runs one command, then one frame (two when it loaded a scene; `wait` runs its seconds instead),
+	// and returns the screen.
 	public static string Execute(string commandLine)
 	{
 		string[] args = commandLine.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
@@ -80,7 +81,10 @@ public static class Host
 			default:
 				return Usage("click NAME [N] | down NAME | up NAME | select NAME VALUE | tilt X | wait SECONDS | quit");
 		}
+		GameContext context = GameContext.gameContext;
 		EngineHost.Frame();
+		// A scene loaded at the end of that frame starts in the next one, so its screen shows.
+		if (GameContext.gameContext != context) EngineHost.Frame();
 		return (note == null ? "" : note + "\n") + Screen();
 	}
 
