@@ -34,7 +34,6 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60f;
 	}
 
 	public class Light : Behaviour { }

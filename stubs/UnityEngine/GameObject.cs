@@ -44,8 +44,6 @@ namespace UnityEngine
 
 		internal Component AddComponent(Type type)
 		{
-			foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-				if (!components.Exists(c => rc.type.IsInstanceOfType(c))) AddComponent(rc.type);
 			var comp = (Component)Activator.CreateInstance(type, true);
 			comp.go = this;
 			components.Add(comp);

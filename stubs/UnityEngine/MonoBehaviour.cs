@@ -14,8 +14,6 @@ namespace UnityEngine
 		static readonly Dictionary<(Type, string, Type), MethodInfo> methods = new Dictionary<(Type, string, Type), MethodInfo>();
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartCoroutine(this, routine); }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-		public void StopAllCoroutines() { EngineHost.StopCoroutines(this); }
 
 		// Calls the named method (any access level) after `time` scaled seconds.
 		public void Invoke(string methodName, float time)
@@ -25,7 +23,6 @@ namespace UnityEngine
 			else EngineHost.invokes.Add(new EngineHost.InvokeCall { owner = this, name = methodName, method = m, at = Time.now + time });
 		}
 		public void CancelInvoke() { EngineHost.invokes.RemoveAll(c => ReferenceEquals(c.owner, this)); }
-		public bool IsInvoking(string methodName) { return EngineHost.invokes.Exists(c => ReferenceEquals(c.owner, this) && c.name == methodName); }
 
 		internal override void EngineAwake() { Send("Awake"); }
 		internal override void EngineEnable() { Send("OnEnable"); }

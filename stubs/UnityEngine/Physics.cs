@@ -21,7 +21,6 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public bool isKinematic;
-		public Vector3 velocity;
 	}
 
 	// What OnCollisionEnter receives: the other object.

@@ -1,5 +1,5 @@
 // Stand-in for the UnityEngine engine API (not Unity's code): Time, Screen, Debug, Application,
-// Input and the script attributes (SerializeField, HideInInspector, RequireComponent).
+// Input and the script attributes (SerializeField, HideInInspector).
 using System;
 
 namespace UnityEngine
@@ -13,10 +13,8 @@ namespace UnityEngine
 		internal static int frames;
 
 		public static float deltaTime { get { return (float)(Frame * scale); } }
-		public static float unscaledDeltaTime { get { return (float)Frame; } }
 		public static float timeScale { get { return scale; } set { scale = value; } }
 		public static float time { get { return (float)now; } }
-		public static int frameCount { get { return frames; } }
 	}
 
 	public static class Screen
@@ -29,7 +27,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { EngineHost.Print(Text(message)); }
-		public static void LogWarning(object message) { EngineHost.Print("Warning: " + Text(message)); }
 		public static void LogError(object message) { EngineHost.Print("Error: " + Text(message)); }
 
 		static string Text(object message) { return message == null ? "Null" : message.ToString(); }
@@ -56,13 +53,4 @@ namespace UnityEngine
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class HideInInspector : Attribute { }
-
-	// AddComponent adds the required component first when it is missing.
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-	public sealed class RequireComponent : Attribute
-	{
-		internal readonly Type type;
-
-		public RequireComponent(Type requiredComponent) { type = requiredComponent; }
-	}
 }

@@ -27,8 +27,6 @@ namespace UnityEngine
 			get { return parentT == null ? localRot : Quaternion.Mul(parentT.rotation, localRot); }
 			set { localRot = parentT == null ? value : Quaternion.Mul(Quaternion.Inverse(parentT.rotation), value); }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
 		public Vector3 localScale { get { return scale; } set { scale = value; } }
 
 		public Transform parent { get { return parentT; } set { SetParent(value, true); } }
@@ -56,8 +54,6 @@ namespace UnityEngine
 			else EngineHost.roots.Add(go);
 		}
 
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 
 		// Direct child by name.
 		public Transform Find(string n)
@@ -68,7 +64,6 @@ namespace UnityEngine
 		}
 
 		// Moves along world axes (rotation is not applied, like positions above).
-		public void Translate(Vector3 translation) { localPos += translation; }
 	}
 
 	public class RectTransform : Transform
@@ -78,10 +73,5 @@ namespace UnityEngine
 		internal RectTransform() { }
 
 		public Vector2 sizeDelta { get { return size; } set { size = value; } }
-		public Vector2 anchoredPosition
-		{
-			get { return new Vector2(localPos.x, localPos.y); }
-			set { localPos = new Vector3(value.x, value.y, localPos.z); }
-		}
 	}
 }
