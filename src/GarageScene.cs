@@ -171,8 +171,7 @@ public static class GarageScene
         view.carContatiner = SceneKit.Obj("CarContainer", panel);
 
         // 加载界面: showing it loads the race.
-        view.load = SceneKit.Obj("Load", panel, false);
-        SceneKit.Txt("txtLoading", view.load.transform, "LOADING...");
+        view.load = SceneKit.Loading(panel);
         view.load.AddComponent<LoadingScene>();
     }
 

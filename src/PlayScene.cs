@@ -187,7 +187,7 @@ public static class PlayScene
         PauseView view = SceneKit.View<PauseView>("PauseView", canvas, out panel);
         view.On = Named("On");
         view.Off = Named("Off");
-        view.load = Loading(view.transform);
+        view.load = SceneKit.Loading(view.transform);
 
         Image container = SceneKit.Img("imgContainer", panel);
         SceneKit.Txt("txtPause", container.transform, "PAUSED");
@@ -213,7 +213,7 @@ public static class PlayScene
         OverView view = SceneKit.View<OverView>("OverView", canvas, out panel);
         view.win = Named("win");
         view.fail = Named("fail");
-        view.load = Loading(view.transform);
+        view.load = SceneKit.Loading(view.transform);
 
         SceneKit.Txt("txtOver", panel);
         SceneKit.Txt("txtTitle", panel);
@@ -243,13 +243,5 @@ public static class PlayScene
         Image rate = SceneKit.Img("imgRate", panel, false);
         SceneKit.Txt("txtRate", rate.transform, "RATE US?");
         SceneKit.Buttons(rate.transform, "btnRate2", "btnClose");
-    }
-
-    // 加载遮罩：加载由界面代码发起，这里只显示
-    static GameObject Loading(Transform view)
-    {
-        GameObject load = SceneKit.Img("load", view, false).gameObject;
-        SceneKit.Txt("txtLoading", load.transform, "LOADING...");
-        return load;
     }
 }

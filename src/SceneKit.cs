@@ -137,6 +137,14 @@ public static class SceneKit
         }
     }
 
+    // 加载遮罩, hidden until the screen's code shows it.
+    public static GameObject Loading(Transform parent)
+    {
+        GameObject load = Img("load", parent, false).gameObject;
+        Txt("txtLoading", load.transform, "LOADING...");
+        return load;
+    }
+
     // 提示框
     public static void Tip(Transform canvas)
     {
