@@ -945,9 +945,19 @@ public class GameMgr
                 PlayerManager.Instance.player.CurrentExp += _augry;
                 UpPlayerLevel();
             }
-            if (score > PlayerManager.Instance.player.TimeOneScore)
+            if (MapManager.Instance.currentMap.gameWay == Map.GameWay.One)
             {
-                PlayerManager.Instance.player.TimeOneScore = score;
+                if (score > PlayerManager.Instance.player.TimeOneScore)
+                {
+                    PlayerManager.Instance.player.TimeOneScore = score;
+                }
+            }
+            else if (MapManager.Instance.currentMap.gameWay == Map.GameWay.Two)
+            {
+                if (score > PlayerManager.Instance.player.TimeTwoScore)
+                {
+                    PlayerManager.Instance.player.TimeTwoScore = score;
+                }
             }
         }
 

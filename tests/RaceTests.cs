@@ -229,7 +229,19 @@ public class RaceTests
         Assert.Contains("txtTime: " + MapManager.Instance.currentMap.passTime, Host.Screen());
         Drive(() => GameMgr.Instance.score > 20);
         Crash();
-        Assert.Equal(GameMgr.Instance.score, Player.TimeOneScore);
+        float oneWay = Player.TimeOneScore;
+        Assert.Equal(GameMgr.Instance.score, oneWay);
+
+        // A two-way time trial that runs out of time keeps its score as the two-way best.
+        Player.CurLevel = GameData.timeTwoWayLockedLevel;
+        Run("wait 3", "click btnMenu", "wait 0.1", "click btnNext", "click btnTIMETRIAL", "click btnTwoWay", "click btnNext", "click btnPlay", "wait 0.5");
+        NoTraffic();
+        GameMgr.Instance.passTime = 6;
+        Assert.Contains("txtTitle: FAILED", Run("down btnThrottle", "wait 8"));
+        Assert.True(GameMgr.Instance.score > 0);
+        Assert.Equal(GameMgr.Instance.score, Player.TimeTwoScore);
+        Assert.Equal(oneWay, Player.TimeOneScore);
+        Assert.Contains("txtHighestScore: " + (int)GameMgr.Instance.score, Run("wait 3", "click btnMenu", "wait 0.1", "click btnNext", "click btnTIMETRIAL", "click btnTwoWay"));
     }
 
     [Fact]
