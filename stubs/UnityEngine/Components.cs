@@ -24,7 +24,6 @@ namespace UnityEngine
 			startedAt = Time.unscaledNow;
 		}
 		public void Stop() { playing = false; }
-		public void Pause() { playing = false; }
 		// A one-shot does not change isPlaying.
 		public void PlayOneShot(AudioClip oneShot) { }
 

@@ -29,7 +29,6 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<InvokeCall> invokes = new List<InvokeCall>();
 		static readonly List<Object> toDestroy = new List<Object>();
-		static readonly List<(Object obj, double at)> timedDestroys = new List<(Object, double)>();
 		internal static int currentScene = -1, pendingScene = -1;
 
 		// Drops every object (without their OnDisable/OnDestroy), the scene list, log, time, tilt, quit flag.
@@ -38,11 +37,7 @@ namespace UnityEngine
 			foreach (GameObject go in roots) MarkDestroyed(go);
 			roots.Clear();
 			scenes.Clear();
-			coroutines.Clear();
-			invokes.Clear();
-			toDestroy.Clear();
-			timedDestroys.Clear();
-			PhysicsPass.Clear();
+			ClearSceneState();
 			currentScene = pendingScene = -1;
 			Log.Clear();
 			Time.now = Time.unscaledNow = 0;
@@ -60,13 +55,18 @@ namespace UnityEngine
 		{
 			pendingScene = -1;
 			while (roots.Count > 0) DestroyNow(roots[0]);
+			ClearSceneState();
+			currentScene = index;
+			scenes[index].build();
+		}
+
+		// What a scene leaves running: coroutines, invokes, pending destroys, contacts.
+		static void ClearSceneState()
+		{
 			coroutines.Clear();
 			invokes.Clear();
 			toDestroy.Clear();
-			timedDestroys.Clear();
 			PhysicsPass.Clear();
-			currentScene = index;
-			scenes[index].build();
 		}
 
 		// One frame of 1/30 s: Start, Update, coroutines, invokes, LateUpdate, physics, destroys, scene load.
@@ -218,8 +218,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			var co = new Coroutine { owner = owner, lastFrame = Time.frames };
-			co.stack.Push(routine);
+			var co = new Coroutine { owner = owner, routine = routine, lastFrame = Time.frames };
 			coroutines.Add(co);
 			co.Step();
 			return co;
@@ -236,19 +235,13 @@ namespace UnityEngine
 			foreach (Coroutine co in coroutines.ToArray())
 			{
 				if (co.owner.destroyed) co.done = true;
-				if (!co.done && co.Ready) Resume(co);
+				if (!co.done && co.Ready)
+				{
+					co.lastFrame = Time.frames;
+					co.Step();
+				}
 			}
 			coroutines.RemoveAll(co => co.done);
-		}
-
-		// Steps a coroutine; when it ends, the coroutines waiting on it go on in the same frame.
-		static void Resume(Coroutine co)
-		{
-			co.lastFrame = Time.frames;
-			co.Step();
-			if (!co.done) return;
-			foreach (Coroutine w in coroutines.ToArray())
-				if (ReferenceEquals(w.waitFor, co) && !w.done && !w.owner.destroyed) Resume(w);
 		}
 
 		static void RunInvokes()
@@ -263,21 +256,13 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void QueueDestroy(Object obj, float t)
+		internal static void QueueDestroy(Object obj)
 		{
-			if (Object.IsNull(obj)) return;
-			if (t <= 0f) toDestroy.Add(obj);
-			else timedDestroys.Add((obj, Time.now + t));
+			if (!Object.IsNull(obj)) toDestroy.Add(obj);
 		}
 
 		static void RunDestroys()
 		{
-			for (int i = timedDestroys.Count - 1; i >= 0; i--)
-				if (Time.now >= timedDestroys[i].at - 1e-6)
-				{
-					toDestroy.Add(timedDestroys[i].obj);
-					timedDestroys.RemoveAt(i);
-				}
 			while (toDestroy.Count > 0)
 			{
 				Object obj = toDestroy[0];

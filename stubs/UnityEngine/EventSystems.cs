@@ -9,11 +9,7 @@ namespace UnityEngine.EventSystems
 
 	public class PointerEventData : BaseEventData { }
 
-	public enum EventTriggerType
-	{
-		PointerEnter, PointerExit, PointerDown, PointerUp, PointerClick, Drag, Drop, Scroll,
-		UpdateSelected, Select, Deselect, Move, InitializePotentialDrag, BeginDrag, EndDrag, Submit, Cancel
-	}
+	public enum EventTriggerType { PointerDown, PointerUp, PointerClick }
 
 	public class EventTrigger : MonoBehaviour
 	{

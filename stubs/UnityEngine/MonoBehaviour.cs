@@ -29,13 +29,11 @@ namespace UnityEngine
 		internal override void EngineDisable() { Send("OnDisable"); }
 		internal override void EngineDestroy() { Send("OnDestroy"); }
 
-		// Calls the script's message if it declares one; a Start returning IEnumerator runs as a coroutine.
+		// Calls the script's message if it declares one.
 		internal void Send(string message, Type argType = null, object arg = null)
 		{
 			MethodInfo m = Method(GetType(), message, argType);
-			if (m == null) return;
-			object r = Call(m, argType == null ? null : new[] { arg });
-			if (r is IEnumerator e) StartCoroutine(e);
+			if (m != null) Call(m, argType == null ? null : new[] { arg });
 		}
 
 		internal object Call(MethodInfo m, object[] args)
@@ -59,43 +57,28 @@ namespace UnityEngine
 		}
 	}
 
-	// A running coroutine: a stack of nested IEnumerators and what the top one waits for.
+	// A running coroutine and the time its last WaitForSeconds waits until.
 	public sealed class Coroutine
 	{
 		internal MonoBehaviour owner;
-		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+		internal IEnumerator routine;
 		internal double waitUntil;
-		internal Coroutine waitFor;
 		internal int lastFrame;
 		internal bool done;
 
 		internal Coroutine() { }
 
-		// Runs until the next yield that waits.
+		// Runs to the next yield.
 		internal void Step()
 		{
-			waitFor = null;
 			waitUntil = 0;
-			while (!done)
-			{
-				IEnumerator top = stack.Peek();
-				if (!top.MoveNext())
-				{
-					stack.Pop();
-					if (stack.Count == 0) done = true;
-					continue;
-				}
-				object y = top.Current;
-				if (y is IEnumerator nested) { stack.Push(nested); continue; }
-				if (y is WaitForSeconds w) waitUntil = Time.now + w.seconds;
-				else if (y is Coroutine c) waitFor = c;
-				return;
-			}
+			if (!routine.MoveNext()) done = true;
+			else if (routine.Current is WaitForSeconds w) waitUntil = Time.now + w.seconds;
 		}
 
 		internal bool Ready
 		{
-			get { return lastFrame < Time.frames && (waitFor == null || waitFor.done) && Time.now >= waitUntil - 1e-6; }
+			get { return lastFrame < Time.frames && Time.now >= waitUntil - 1e-6; }
 		}
 	}
 

@@ -30,16 +30,9 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public override bool Equals(object o) { return o is Object other ? this == other : o == null && destroyed; }
 		public override int GetHashCode() { return RuntimeHelpers.GetHashCode(this); }
-		public override string ToString() { return destroyed ? "null" : name + " (" + GetType().Name + ")"; }
 
-		public static void Destroy(Object obj) { EngineHost.QueueDestroy(obj, 0f); }
-		public static void Destroy(Object obj, float t) { EngineHost.QueueDestroy(obj, t); }
+		public static void Destroy(Object obj) { EngineHost.QueueDestroy(obj); }
 
-		public static T Instantiate<T>(T original) where T : Object
-		{
-			Transform src = Source(original).transform;
-			return (T)Clone(original, null, src.position, src.rotation);
-		}
 		public static T Instantiate<T>(T original, Transform parent) where T : Object
 		{
 			Transform src = Source(original).transform;

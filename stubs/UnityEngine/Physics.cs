@@ -7,7 +7,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool isTrigger;
-		public bool enabled = true;
 	}
 
 	// Axis-aligned box at transform.position + center; localScale and rotation are ignored.
@@ -31,8 +30,6 @@ namespace UnityEngine
 		internal Collision(Collider other) { this.other = other; }
 
 		public GameObject gameObject { get { return other.gameObject; } }
-		public Collider collider { get { return other; } }
-		public Transform transform { get { return other.transform; } }
 	}
 
 	// Run by EngineHost.Frame after LateUpdate.
@@ -51,7 +48,6 @@ namespace UnityEngine
 		internal static void Step()
 		{
 			List<BoxCollider> boxes = EngineHost.FindAll<BoxCollider>();
-			boxes.RemoveAll(c => !c.enabled);
 			var now = new List<Contact>();
 			for (int i = 0; i < boxes.Count; i++)
 				for (int j = i + 1; j < boxes.Count; j++)

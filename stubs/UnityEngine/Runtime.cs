@@ -14,7 +14,6 @@ namespace UnityEngine
 
 		public static float deltaTime { get { return (float)(Frame * scale); } }
 		public static float timeScale { get { return scale; } set { scale = value; } }
-		public static float time { get { return (float)now; } }
 	}
 
 	public static class Screen

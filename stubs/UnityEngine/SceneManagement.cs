@@ -4,14 +4,9 @@ namespace UnityEngine.SceneManagement
 {
 	public struct Scene
 	{
-		internal Scene(string name, int buildIndex)
-		{
-			this.name = name;
-			this.buildIndex = buildIndex;
-		}
+		internal Scene(string name) { this.name = name; }
 
 		public string name { get; }
-		public int buildIndex { get; }
 	}
 
 	public static class SceneManager
@@ -32,7 +27,7 @@ namespace UnityEngine.SceneManagement
 		public static Scene GetActiveScene()
 		{
 			int i = EngineHost.currentScene;
-			return i < 0 ? new Scene("", -1) : new Scene(EngineHost.scenes[i].name, i);
+			return new Scene(i < 0 ? "" : EngineHost.scenes[i].name);
 		}
 	}
 }

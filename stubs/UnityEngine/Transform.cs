@@ -53,17 +53,6 @@ namespace UnityEngine
 			if (p != null) p.children.Add(this);
 			else EngineHost.roots.Add(go);
 		}
-
-
-		// Direct child by name.
-		public Transform Find(string n)
-		{
-			foreach (Transform c in children)
-				if (c.go.objName == n) return c;
-			return null;
-		}
-
-		// Moves along world axes (rotation is not applied, like positions above).
 	}
 
 	public class RectTransform : Transform

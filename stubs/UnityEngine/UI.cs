@@ -32,14 +32,9 @@ namespace UnityEngine.UI
 	public class Selectable : Behaviour
 	{
 		public bool interactable = true;
-		[SerializeField] Image m_Image;
 
-		// The assigned Image, else the one on the same object.
-		public Image image
-		{
-			get { return m_Image != null ? m_Image : GetComponent<Image>(); }
-			set { m_Image = value; }
-		}
+		// The Image on the same object.
+		public Image image { get { return GetComponent<Image>(); } }
 	}
 
 	public class Button : Selectable
@@ -57,7 +52,6 @@ namespace UnityEngine.UI
 		{
 			public string text;
 
-			public OptionData() { }
 			public OptionData(string text) { this.text = text; }
 		}
 
