@@ -40,8 +40,7 @@ public static class GarageScene
         PlayShare[] cars = new PlayShare[GameData.carName.Length];
         for (int i = 0; i < cars.Length; i++)
         {
-            cars[i] = SceneKit.Obj("Car" + i, prefabs).AddComponent<PlayShare>();
-            cars[i].bodyMaterial = new Material(Shader.Find("Standard"));
+            cars[i] = SceneKit.Car(i, prefabs);
         }
         return cars;
     }

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 /// <summary>
 /// Builds a race scene ("Play" + sceneId + weather) as its scene file would hold it: the car, AI
 /// car and card prefabs under an inactive root, GameContext, GamePlay, input, pools, spawner,
-/// near-miss box, and the canvas with the game, HUD, pause, result, shop and tip panels.
+/// near-miss box, and the canvas with the game, HUD, pause, result and tip panels.
 /// </summary>
 public static class PlayScene
 {
@@ -13,10 +13,7 @@ public static class PlayScene
         SceneKit.Services();
 
         // 场景
-        GameObject road = SceneKit.Obj("Scene" + sceneId, null);
-        Light sun = SceneKit.Obj("Sun", road.transform).AddComponent<Light>();
-        // Night has no sun; GameMgr turns the car lights on.
-        sun.enabled = weather != 2;
+        SceneKit.Obj("Scene" + sceneId, null);
 
         // 预制体
         Transform prefabRoot = SceneKit.Obj("Prefabs", null, false).transform;
@@ -31,19 +28,14 @@ public static class PlayScene
             ais[i] = SceneKit.Obj("AICar" + i, prefabRoot);
             Box(ais[i], new Vector3(2, 1.5f, 4.5f), false);
             ais[i].AddComponent<AICar>();
-            SceneKit.Obj("Body", ais[i].transform).AddComponent<MeshRenderer>().material = new Material(Shader.Find("Standard"));
         }
         string[] cardNames = new string[] { "YellowCard", "GreenCard", "BlueCard" };
-        Color[] cardColors = new Color[] { Color.yellow, Color.green, Color.blue };
         GameObject[] cards = new GameObject[cardNames.Length];
         for (int i = 0; i < cards.Length; i++)
         {
             cards[i] = SceneKit.Obj(cardNames[i], prefabRoot);
             Box(cards[i], new Vector3(2, 2, 2), true);
             cards[i].AddComponent<PropCard>().type = i;
-            Material material = new Material(Shader.Find("Standard"));
-            material.color = cardColors[i];
-            cards[i].AddComponent<MeshRenderer>().material = material;
         }
 
         GameObject context = SceneKit.Obj("GameContext", null, false);
@@ -79,7 +71,6 @@ public static class PlayScene
         GameInfo(canvas);
         Pause(canvas);
         Over(canvas);
-        SceneKit.Shop(canvas);
         SceneKit.Tip(canvas);
         canvas.gameObject.SetActive(true);
     }
@@ -101,19 +92,11 @@ public static class PlayScene
         return source;
     }
 
-    static Sprite Named(string name)
-    {
-        Sprite sprite = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
-        sprite.name = name;
-        return sprite;
-    }
-
     // 玩家车：车身、灯、氮气、尾焰、星光、四个机位、后视镜、引擎声
     static PlayShare Car(int id, Transform parent)
     {
-        GameObject go = SceneKit.Obj("Car" + id, parent);
-        PlayShare share = go.AddComponent<PlayShare>();
-        share.bodyMaterial = new Material(Shader.Find("Standard"));
+        PlayShare share = SceneKit.Car(id, parent);
+        GameObject go = share.gameObject;
         Rigidbody rigi = go.AddComponent<Rigidbody>();
         rigi.isKinematic = true;
         Box(go, new Vector3(2, 1.5f, 4.5f), false);
@@ -122,9 +105,7 @@ public static class PlayScene
         car.rigi = rigi;
         car.collider = go.GetComponent<BoxCollider>();
         car.Body = SceneKit.Obj("Body", go.transform);
-        car.Body.AddComponent<MeshRenderer>().material = share.bodyMaterial;
         car.carLight = SceneKit.Obj("carLight", go.transform, false);
-        car.carLight.AddComponent<Light>();
         car.Eff_Eff = SceneKit.Obj("Eff_Eff", go.transform, false);
         car.flame = SceneKit.Obj("flame", go.transform);
         car.flame.transform.localPosition = new Vector3(0, 0, 0.7f);
@@ -138,7 +119,6 @@ public static class PlayScene
         car.cameraFollow3.localPosition = new Vector3(0, 2, 6);
         car.cameraFollow3.localRotation = Quaternion.Euler(0, 180, 0);
         car.cameraContnier = SceneKit.Obj("cameraContnier", car.cameraFollow1).transform;
-        SceneKit.Obj("MainCamera", car.cameraContnier).AddComponent<Camera>();
         car.backCamera = SceneKit.Obj("BackCamera", go.transform).AddComponent<Camera>();
 
         GameObject engine = SceneKit.Obj("Engine", go.transform);
@@ -185,8 +165,8 @@ public static class PlayScene
     {
         Transform panel;
         PauseView view = SceneKit.View<PauseView>("PauseView", canvas, out panel);
-        view.On = Named("On");
-        view.Off = Named("Off");
+        view.On = SceneKit.Blank("On");
+        view.Off = SceneKit.Blank("Off");
         view.load = SceneKit.Loading(view.transform);
 
         Image container = SceneKit.Img("imgContainer", panel);
@@ -211,8 +191,8 @@ public static class PlayScene
     {
         Transform panel;
         OverView view = SceneKit.View<OverView>("OverView", canvas, out panel);
-        view.win = Named("win");
-        view.fail = Named("fail");
+        view.win = SceneKit.Blank("win");
+        view.fail = SceneKit.Blank("fail");
         view.load = SceneKit.Loading(view.transform);
 
         SceneKit.Txt("txtOver", panel);

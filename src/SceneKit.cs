@@ -3,22 +3,18 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Builds the objects the Inspector would hold in a scene file: widgets named as the views look
-/// them up, blank placeholder sprites, and the parts both scenes share (services, canvas, tip and
-/// shop panels). Used only by GarageScene and PlayScene.
+/// them up, blank placeholder sprites, the car prefab's body, and the parts both scenes share
+/// (services, canvas, loading overlay, tip panel); the shop panel is the garage's. Used only by
+/// GarageScene and PlayScene.
 /// </summary>
 public static class SceneKit
 {
-    static Sprite blank;
-
     // 空白占位图
-    public static Sprite Blank()
+    public static Sprite Blank(string name = "blank")
     {
-        if (!blank)
-        {
-            blank = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
-            blank.name = "blank";
-        }
-        return blank;
+        Sprite sprite = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
+        sprite.name = name;
+        return sprite;
     }
 
     public static Sprite[] Blanks(int count)
@@ -76,6 +72,14 @@ public static class SceneKit
         return drop;
     }
 
+    // 车模型预制体: the body colour lives in its material.
+    public static PlayShare Car(int id, Transform parent)
+    {
+        PlayShare share = Obj("Car" + id, parent).AddComponent<PlayShare>();
+        share.bodyMaterial = new Material(Shader.Find("Standard"));
+        return share;
+    }
+
     /// <summary>
     /// The scene-wide behaviours every scene carries. SoundManager and UIAnimation create what
     /// they need in Awake.
@@ -94,7 +98,6 @@ public static class SceneKit
     public static Transform Canvas()
     {
         GameObject canvas = Obj("Canvas", null, false);
-        canvas.AddComponent<Canvas>();
         canvas.AddComponent<CanvasScaler>();
         return canvas.transform;
     }

@@ -41,27 +41,13 @@ namespace UnityEngine
 		public static Shader Find(string name) { return new Shader { objName = name }; }
 	}
 
-	// Colors by property name; `color` is "_Color".
+	// Colors by property name.
 	public class Material : Object
 	{
-		internal readonly Shader shader;
-		readonly Dictionary<string, Color> colors;
+		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
 
-		public Material(Shader shader)
-		{
-			this.shader = shader;
-			objName = shader == null ? "" : shader.objName;
-			colors = new Dictionary<string, Color> { { "_Color", Color.white } };
-		}
+		public Material(Shader shader) { objName = shader == null ? "" : shader.objName; }
 
-		public Material(Material source)
-		{
-			shader = source.shader;
-			objName = source.objName;
-			colors = new Dictionary<string, Color>(source.colors);
-		}
-
-		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public void SetColor(string propertyName, Color value) { colors[propertyName] = value; }
 		public Color GetColor(string propertyName) { return colors.TryGetValue(propertyName, out Color c) ? c : default(Color); }
 	}

@@ -1,6 +1,6 @@
 // Stand-in for the UnityEngine engine API (not Unity's code): the built-in components the game
-// uses besides physics and UI — AudioSource, Camera, Light, Renderer, MeshRenderer.
-// Nothing is heard or drawn; they keep their state.
+// uses besides physics and UI — AudioSource and Camera. Nothing is heard or drawn; they keep
+// their state.
 namespace UnityEngine
 {
 	public class AudioSource : Behaviour
@@ -34,30 +34,4 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 	}
-
-	public class Light : Behaviour { }
-
-	public class Renderer : Component
-	{
-		[SerializeField] Material shared;
-		bool own;
-
-		// As in Unity: reading `material` first gives the renderer its own copy of a shared material.
-		public Material material
-		{
-			get
-			{
-				if (!own && shared != null) shared = new Material(shared);
-				own = true;
-				return shared;
-			}
-			set
-			{
-				shared = value;
-				own = true;
-			}
-		}
-	}
-
-	public class MeshRenderer : Renderer { }
 }

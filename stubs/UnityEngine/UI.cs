@@ -1,5 +1,5 @@
 // Stand-in for the UnityEngine.UI API (not Unity's code): Graphic, Image, Text, Selectable,
-// Button, Dropdown, CanvasScaler, Canvas. Nothing is drawn; the host presses buttons by name.
+// Button, Dropdown, CanvasScaler. Nothing is drawn; the host presses buttons by name.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -80,6 +80,4 @@ namespace UnityEngine.UI
 	{
 		public float matchWidthOrHeight;
 	}
-
-	public class Canvas : Behaviour { }
 }
