@@ -48,6 +48,8 @@ public class Bonus : MonoBehaviour
         }
         CarsViewPresenter.Instance.UpdateCoin();
         CarsViewPresenter.Instance.UpdateTickets();
+        // The player may be on the map screen by now.
+        MapViewPresenter.Instance.UpdateCoins();
         running = false;
     }
 }

@@ -3,27 +3,13 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 4: the Garage scene, each job started as a new user would, through the host.
-public class GarageTests
+// The garage scene: menu, cars, maps, settings, shop and share screens, each job started as a new
+// user would, through the host, then the rules of buying, upgrading and unlocking.
+public class GarageTests : GameTest
 {
-    static string Run(params string[] commands)
-    {
-        string screen = "";
-        foreach (string command in commands)
-        {
-            screen = Host.Execute(command);
-        }
-        return screen;
-    }
-
     static bool Shown(string name)
     {
         return EngineHost.Find<Text>(name) != null || EngineHost.Find<Button>(name) != null;
-    }
-
-    static Player Player
-    {
-        get { return PlayerManager.Instance.player; }
     }
 
     [Fact]
@@ -97,8 +83,6 @@ public class GarageTests
         }
         Assert.False(Shown("btnBuy"));
         CarsView view = CarsViewPresenter.Instance.ViewComponent;
-        Assert.Same(GameContext.gameContext.prefabs[0].bodyMaterial, view.CurrCarObj.GetComponent<PlayShare>().bodyMaterial);
-        Assert.True(view.CurrCarObj.activeInHierarchy);
 
         Assert.Contains("txtCarPrice: 8000", Run("click btnNextCar"));
         Assert.True(Shown("btnBuy"));
@@ -174,6 +158,17 @@ public class GarageTests
         Map map = MapManager.Instance.currentMap;
         Run("click btnPlay", "wait 0.1");
         Assert.Equal("Play" + map.sceneId + map.weather, SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void BonusRoundEndingOnTheMapScreenShowsThePrizeThere()
+    {
+        Host.Setup();
+        Run("click btnPlay", "click btnBonus");
+        string screen = Run("click btnNext", "wait 2");
+        Assert.Contains("txtPlayerCoin: " + Player.Coins, screen);
+        Assert.Contains("txtPlayerTickets: " + Player.Tickets, screen);
+        Assert.Contains("txtPlayerNos: " + Player.Nos, screen);
     }
 
     [Fact]

@@ -5,22 +5,13 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 5: the race scenes, each job started from the menu as a new user would, through the host.
-public class RaceTests
+// The race scenes: the chosen car, controls, traffic, missions and modes, pause and result screens,
+// each job started from the menu as a new user would, through the host, then the rules of winning,
+// crashing, timing out, boosting and levelling up.
+public class RaceTests : GameTest
 {
     static readonly float[] Lanes = { -6f, -2f, 2f, 6f };
 
-    static string Run(params string[] commands)
-    {
-        string screen = "";
-        foreach (string command in commands)
-        {
-            screen = Host.Execute(command);
-        }
-        return screen;
-    }
-
-    static Player Player { get { return PlayerManager.Instance.player; } }
     static LineCarControl Car { get { return GameMgr.Instance.lineCarControl; } }
     static float X { get { return Car.transform.position.x; } }
 
@@ -108,10 +99,14 @@ public class RaceTests
     [Fact]
     public void Job1_RaceStartsWithChosenCarAndHud()
     {
-        string screen = StartRace(0, () => Run("click btnUpSpeed", "click btnShowColor", "click btnPaint1", "click btnApplyColor"));
-        Assert.Equal("Car0(Clone)", Car.name);
-        Assert.Equal(170, Car.MaxSpeed);
-        Assert.Equal(GameData.carAcc[0][0], Car.Acc);
+        string screen = StartRace(0, () =>
+        {
+            Player.Coins = 20000;
+            Run("click btnNextCar", "click btnBuy", "click btnUpSpeed", "click btnShowColor", "click btnPaint1", "click btnApplyColor");
+        });
+        Assert.Equal("Car1(Clone)", Car.name);
+        Assert.Equal(GameData.carSpeed[1][1], Car.MaxSpeed);
+        Assert.Equal(GameData.carAcc[1][0], Car.Acc);
         Assert.Equal(Color.red, Car.GetComponent<PlayShare>().bodyMaterial.GetColor("_DiffuseColor"));
         foreach (string line in new[] { "txtTime: 60", "txtSpeed: 0 km/h", "txtGear: 1", "txtDistance: 0 m", "txtScore: 0",
             "txtTarget: COLLECT 2 YELLOW 1 GREEN 0 BLUE", "txtYellow: 0/2", "txtNosNum: x3" })
@@ -187,13 +182,16 @@ public class RaceTests
     {
         StartRace(0);
         NoTraffic();
+        // The 80 exp won cross two levels (100 and 200 exp), carrying the rest over.
+        Player.CurrentExp = 250;
         Drive(() => GameMgr.Instance.yellow >= 2 && GameMgr.Instance.green >= 1);
         Assert.Contains("txtOver: COMPLETE", Host.Screen());
         Run("wait 3");
         Assert.True(MapManager.Instance.mapList[0].Complete);
         Assert.Equal(3000 + GameMgr.Instance.coins, Player.Coins);
         Assert.Equal(300, GameMgr.Instance.awardCoins);
-        Assert.Equal(80, Player.CurrentExp);
+        Assert.Equal(3, Player.CurLevel);
+        Assert.Equal(30, Player.CurrentExp);
         Assert.False(MapManager.Instance.mapList[1].Locked);
         Assert.Contains("txtAwardc: 300", Host.Screen());
 
@@ -201,7 +199,7 @@ public class RaceTests
         NoTraffic();
         Drive(Complete);
         Assert.True(GameMgr.Instance.distance >= 1000);
-        Assert.Equal(2, Player.CurLevel);
+        Assert.Equal(120, Player.CurrentExp);
         Assert.Equal(2, MapManager.Instance.currentMap.Id);
 
         Assert.Contains("txtTarget: 5 NEAR MISSES", Run("wait 2.5", "click btnNext", "wait 0.1"));
@@ -305,8 +303,12 @@ public class RaceTests
         int coins = Player.Coins;
         Run("click btnFree");
         Assert.Equal(coins, Player.Coins);
-        Run("click btnRank", "click btnLevel", "click btnRate", "click btnShare");
-        Assert.Contains("OpenURL", string.Join("\n", EngineHost.Log));
+        int level = PlayerManager.Instance.MapLevel;
+        Assert.Contains("Leaderboard 1: submit " + level, Run("click btnRank"));
+        Assert.Contains("Achievements: submit level " + level, Run("click btnLevel"));
+        string store = "OpenURL https://play.google.com/store/apps/details?id=com.racing.moto.fever.iracing";
+        Assert.Contains(store, Run("click btnRate"));
+        Assert.Contains(store, Run("click btnShare"));
         Assert.DoesNotContain("txtRate", Run("click btnClose"));
 
         GamePlay old = GamePlay.Instance;
@@ -319,7 +321,7 @@ public class RaceTests
     }
 
     [Fact]
-    public void GoalCompletesOnlyOnce()
+    public void GoalCompletesOnlyOnceAndACrashAfterItIsIgnored()
     {
         StartRace(1);
         NoTraffic();
@@ -328,20 +330,11 @@ public class RaceTests
         float exp = Player.CurrentExp;
         Run("wait 2");
         Assert.True(GameMgr.Instance.distance > 1050);
-        Assert.Equal(coins, Player.Coins);
-        Assert.Equal(exp, Player.CurrentExp);
-    }
-
-    [Fact]
-    public void CrashAfterWinIsIgnored()
-    {
-        StartRace(1);
-        NoTraffic();
-        Drive(Complete);
-        int coins = Player.Coins;
         GameMgr.Instance.aiNum = 10;
         Crash();
+        Assert.Equal(0, Car.CurrentSpeed);
         Assert.Equal(coins, Player.Coins);
+        Assert.Equal(exp, Player.CurrentExp);
         Assert.Contains("txtTitle: COMPLETE", Run("wait 2"));
     }
 
@@ -369,16 +362,5 @@ public class RaceTests
         Assert.False(GameMgr.Instance.useFull);
         Assert.Equal(160, Car.MaxSpeed);
         Assert.True(ViewPresenterMono<PauseViewPresenter, PauseView>.Instance.ViewComponent.ImgDict["imgNos"].IsActive());
-    }
-
-    [Fact]
-    public void ExpCarriesOverOnLevelUp()
-    {
-        StartRace();
-        NoTraffic();
-        Player.CurrentExp = 250;
-        Drive(() => GameMgr.Instance.yellow >= 2 && GameMgr.Instance.green >= 1);
-        Assert.Equal(3, Player.CurLevel);
-        Assert.Equal(30, Player.CurrentExp);
     }
 }
