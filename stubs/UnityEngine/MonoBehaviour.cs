@@ -36,9 +36,9 @@ namespace UnityEngine
 			if (m != null) Call(m, argType == null ? null : new[] { arg });
 		}
 
-		internal object Call(MethodInfo m, object[] args)
+		internal void Call(MethodInfo m, object[] args)
 		{
-			return m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args, null);
+			m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args, null);
 		}
 
 		// The most derived declaration, public or not, up to (excluding) MonoBehaviour.
