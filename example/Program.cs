@@ -32,8 +32,8 @@ public static class Host
 		{
 			for (int w = 0; w < 3; w++)
 			{
-				int sceneId = s, weather = w;
-				EngineHost.AddScene("Play" + s + w, () => PlayScene.Build(sceneId, weather));
+				int sceneId = s;
+				EngineHost.AddScene("Play" + s + w, () => PlayScene.Build(sceneId));
 			}
 		}
 		EngineHost.LoadScene(0);

@@ -4,11 +4,12 @@ using UnityEngine.UI;
 /// <summary>
 /// Builds a race scene ("Play" + sceneId + weather) as its scene file would hold it: the car, AI
 /// car and card prefabs under an inactive root, GameContext, GamePlay, input, pools, spawner,
-/// near-miss box, and the canvas with the game, HUD, pause, result and tip panels.
+/// near-miss box, and the canvas with the game, HUD, pause, result and tip panels. The three
+/// weathers build alike; GameMgr turns the car lights on at night.
 /// </summary>
 public static class PlayScene
 {
-    public static void Build(int sceneId, int weather)
+    public static void Build(int sceneId)
     {
         SceneKit.Services();
 
