@@ -393,15 +393,15 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView> 
     }
 
     public void BonusStart() {
-        // GetTickets is evaluated first, and IsOK is checked only when it returns true.
-        if(PlayerManager.Instance.GetTickets(1)&& ViewComponent.bonus.IsOK) {
+        // IsOK is checked first, so a ticket is taken only when a round can start.
+        if(ViewComponent.bonus.IsOK && PlayerManager.Instance.GetTickets(1)) {
             Debug.Log(0);
             ViewComponent.bonus.StartBonusGame();
             UpdateTickets();
         }
     }
     public void BonusBack() {
-        if (PlayerManager.Instance.GetTickets(1) && ViewComponent.bonus.IsOK) {
+        if (ViewComponent.bonus.IsOK && PlayerManager.Instance.GetTickets(1)) {
         }
     }
 
@@ -423,8 +423,9 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView> 
 
     /// <summary>
     /// Compares the fields one at a time, not as one timestamp. A greater year or month returns
-    /// true at once. On a later day, i1 + u1 is 24 for every hour, so only the minutes and then the
-    /// seconds decide. For example, saved day 3 at 10:30:15 and now day 4 at 08:30:20 gives true.
+    /// true at once. On a later day, i1 + u1 counts the hours from the saved hour to now, and at
+    /// exactly 24 the minutes and then the seconds decide. For example, saved day 3 at 10:30:15 and
+    /// now day 4 at 10:30:20 gives true, and now day 4 at 08:30:20 gives false.
     /// </summary>
     public bool CheckTime() {
 
@@ -435,7 +436,7 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView> 
         } else if (nowtime.Month > PlayerManager.Instance.player.Month) {
             return true;
         } else if (nowtime.Day > PlayerManager.Instance.player.Day) {
-            int i1 = 24 - nowtime.Hour;
+            int i1 = 24 * (nowtime.Day - PlayerManager.Instance.player.Day) - PlayerManager.Instance.player.Hour;
             int u1 = nowtime.Hour;
 
             if ((i1 + u1) > 24) {

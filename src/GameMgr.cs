@@ -748,7 +748,6 @@ public class GameMgr
         if (!MapManager.Instance.currentMap.Complete)
         {
             MapManager.Instance.currentMap.Complete = true;
-            PlayerManager.Instance.player.CurrentExp += MapManager.Instance.currentMap.exp;
         }
         PlayerManager.Instance.player.CurrentExp += MapManager.Instance.currentMap.exp;
         UpPlayerLevel();

@@ -215,14 +215,14 @@ public class OverView : ViewMono
         TextDict[txtTitle].text = "FAILED";
         TextDict[txtTitle].color = Color.red;
         yield return 1f;
-        SoundManager.Instance.PlayAudio(MusicName.Failed);
-        // On time-out the over panel shows and the stats animation plays now. On a crash the
-        // crashed image shows and the animation waits for Cancel.
+        // On time-out the over panel shows and the stats animation and failed sound play now. On a
+        // crash the crashed image shows and both wait for Cancel.
         if (isTimeOver)
         {
             ImgDict[imgOver].gameObject.SetActive(true);
             ImgDict[imgCrashed].gameObject.SetActive(false);
             CluAni(false);
+            SoundManager.Instance.PlayAudio(MusicName.Failed);
         }
         else
         {

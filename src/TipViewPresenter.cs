@@ -4,7 +4,7 @@ public class TipViewPresenter : ViewPresenterMono<TipViewPresenter, TipView>
 {
     /// <summary>
     /// Hiding first restarts the animation when a new tip arrives while one is still showing. Every
-    /// tip hides again after 0.5 seconds.
+    /// tip hides again 0.5 seconds after the last one arrived.
     /// </summary>
     public void UpdateTipMessage(string message)
     {
@@ -12,6 +12,7 @@ public class TipViewPresenter : ViewPresenterMono<TipViewPresenter, TipView>
         UIAnimation.Instance.TipViewAni(ViewComponent.ui);
         ViewComponent.UpdateTipMess(message);
         ShowPanel();
+        CancelInvoke();
         // Invoke looks Hide up by name, so renaming Hide stops tips from hiding.
         Invoke("Hide", 0.5f);
     }

@@ -109,6 +109,8 @@ public class GarageTests : GameTest
         Run("click btnBonus");
         Assert.Equal(1, Player.Tickets);
         Assert.False(CarsViewPresenter.Instance.ViewComponent.bonus.IsOK);
+        Run("click btnBonus");
+        Assert.Equal(1, Player.Tickets);
         screen = Run("wait 2");
         Assert.True(Player.Coins > 1700 || Player.Nos > 3 || Player.Tickets > 1);
         Assert.Contains("txtCoins: " + Player.Coins, screen);

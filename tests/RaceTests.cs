@@ -182,8 +182,8 @@ public class RaceTests : GameTest
     {
         StartRace(0);
         NoTraffic();
-        // The 80 exp won cross two levels (100 and 200 exp), carrying the rest over.
-        Player.CurrentExp = 250;
+        // The 40 exp won, counted once, cross two levels (100 and 200 exp), carrying the rest over.
+        Player.CurrentExp = 270;
         Drive(() => GameMgr.Instance.yellow >= 2 && GameMgr.Instance.green >= 1);
         Assert.Contains("txtOver: COMPLETE", Host.Screen());
         Run("wait 3");
@@ -191,7 +191,7 @@ public class RaceTests : GameTest
         Assert.Equal(3000 + GameMgr.Instance.coins, Player.Coins);
         Assert.Equal(300, GameMgr.Instance.awardCoins);
         Assert.Equal(3, Player.CurLevel);
-        Assert.Equal(30, Player.CurrentExp);
+        Assert.Equal(10, Player.CurrentExp);
         Assert.False(MapManager.Instance.mapList[1].Locked);
         Assert.Contains("txtAwardc: 300", Host.Screen());
 
@@ -199,7 +199,7 @@ public class RaceTests : GameTest
         NoTraffic();
         Drive(Complete);
         Assert.True(GameMgr.Instance.distance >= 1000);
-        Assert.Equal(120, Player.CurrentExp);
+        Assert.Equal(55, Player.CurrentExp);
         Assert.Equal(2, MapManager.Instance.currentMap.Id);
 
         Assert.Contains("txtTarget: 5 NEAR MISSES", Run("wait 2.5", "click btnNext", "wait 0.1"));
