@@ -7,7 +7,7 @@ using UnityEngine;
 public class GameInfoViewPresenter : ViewPresenterMono<GameInfoViewPresenter, GameInfoView>
 {
     // Blinks the time in the last ten seconds.
-    public TimeBlink cs;
+    public TimeBlink timeBlink;
 
     int targetYellow;
     int targetGreen;
@@ -16,7 +16,7 @@ public class GameInfoViewPresenter : ViewPresenterMono<GameInfoViewPresenter, Ga
     protected override void InitPanel()
     {
         base.InitPanel();
-        cs = ViewComponent.TextDict["txtTime"].GetComponent<TimeBlink>();
+        timeBlink = ViewComponent.TextDict["txtTime"].GetComponent<TimeBlink>();
     }
 
     public void UpdateTime(int time)
@@ -99,8 +99,8 @@ public class GameInfoViewPresenter : ViewPresenterMono<GameInfoViewPresenter, Ga
         ViewComponent.TextDict["txtMissLeft"].text = Mathf.Max(0, left).ToString();
     }
 
-    public void BreforTen(bool b)
+    public void BeforeTen(bool b)
     {
-        cs.enabled = b;
+        timeBlink.enabled = b;
     }
 }

@@ -66,7 +66,7 @@ public class GameMgr
     /// <summary>
     /// True until the countdown effect for the last ten seconds has fired once in this run.
     /// </summary>
-    public bool breforeTen = true;
+    public bool beforeTen = true;
 
     /// <summary>
     /// Fraction of the current second still to run. UpdateTime moves passTime by one whenever this
@@ -104,7 +104,7 @@ public class GameMgr
 
     private float lastNeedExp;
 
-    public int tgcount;
+    public int popularizeCount;
 
     public GameMgr()
     {
@@ -159,7 +159,7 @@ public class GameMgr
 
         passTime = MapManager.Instance.currentMap.passTime;
 
-        breforeTen = true;
+        beforeTen = true;
         timer = 1f;
         score = 0;
         coins = 0;
@@ -286,10 +286,10 @@ public class GameMgr
         distance = lineCarControl.transform.position.z - GamePlay.Instance.transform.position.z;
 
         // The HUD text is refreshed about ten times a second instead of every frame.
-        t1 += Time.deltaTime;
-        if (t1 > 0.1f)
+        infoTimer += Time.deltaTime;
+        if (infoTimer > 0.1f)
         {
-            t1 = 0;
+            infoTimer = 0;
             ViewPresenterMono<GameInfoViewPresenter, GameInfoView>.Instance.UpdateInfo(lineCarControl.CurrentSpeed, lineCarControl.m_GearNum, distance);
             ViewPresenterMono<GameInfoViewPresenter, GameInfoView>.Instance.ViewComponent.txtScore.text = ((int)score).ToString();
         }
@@ -342,7 +342,7 @@ public class GameMgr
 
         passTime = MapManager.Instance.currentMap.passTime;
 
-        breforeTen = true;
+        beforeTen = true;
         timer = 1f;
         score = 0;
         coins = 0;
@@ -440,15 +440,15 @@ public class GameMgr
 
                 // Runs once, when passTime first reaches 10 or less. The countdown sound and the
                 // overlay are shown only in STORY.
-                if (passTime <= 10 && breforeTen)
+                if (passTime <= 10 && beforeTen)
                 {
-                    breforeTen = false;
+                    beforeTen = false;
                     if (MapManager.Instance.currentMap.gameMode == Map.GameMode.STORY)
                     {
                         GamePlay.Instance.countDown.Play();
-                        if (!ViewPresenterMono<GameInfoViewPresenter, GameInfoView>.Instance.cs.enabled)
+                        if (!ViewPresenterMono<GameInfoViewPresenter, GameInfoView>.Instance.timeBlink.enabled)
                         {
-                            ViewPresenterMono<GameInfoViewPresenter, GameInfoView>.Instance.BreforTen(true);
+                            ViewPresenterMono<GameInfoViewPresenter, GameInfoView>.Instance.BeforeTen(true);
                         }
                     }
                 }
@@ -456,7 +456,7 @@ public class GameMgr
                 if (passTime <= 0 && !over)
                 {
                     GamePlay.Instance.countDown.Stop();
-                    ViewPresenterMono<GameInfoViewPresenter, GameInfoView>.Instance.cs.enabled = false;
+                    ViewPresenterMono<GameInfoViewPresenter, GameInfoView>.Instance.timeBlink.enabled = false;
                     CarTimeOver();
 
                     // over is set after CarTimeOver so the timeout fires only once.
@@ -525,7 +525,7 @@ public class GameMgr
         }
     }
 
-    public void CotinueGame()
+    public void ContinueGame()
     {
         GamePlay.Instance.gameObject.SetActive(true);
         over = false;
@@ -670,29 +670,29 @@ public class GameMgr
         if (lineCarControl.CurrentSpeed < 60f)
         {
             HideHighSpeedOnce();
-            f = 0;
+            scoreRate = 0;
         }
         else if (lineCarControl.CurrentSpeed >= 60f && lineCarControl.CurrentSpeed < 100f)
         {
             HideHighSpeedOnce();
-            f = 10;
+            scoreRate = 10;
         }
         else if (lineCarControl.CurrentSpeed >= 100f && lineCarControl.CurrentSpeed < 150f)
         {
             ShowHighSpeedOnce();
-            f = 20;
+            scoreRate = 20;
         }
         else if (lineCarControl.CurrentSpeed >= 150f && lineCarControl.CurrentSpeed < 200f)
         {
             ShowHighSpeedOnce();
-            f = 30;
+            scoreRate = 30;
         }
         else if (lineCarControl.CurrentSpeed >= 200f)
         {
             ShowHighSpeedOnce();
-            f = 50;
+            scoreRate = 50;
         }
-        score += Time.deltaTime * f;
+        score += Time.deltaTime * scoreRate;
     }
 
     /// <summary>
@@ -743,7 +743,7 @@ public class GameMgr
         lineCarControl.lineCarAudio.source.enabled = false;
         ViewPresenterMono<GameViewPresenter, GameView>.Instance.HidePanel();
         ViewPresenterMono<GameInfoViewPresenter, GameInfoView>.Instance.HidePanel();
-        CluConis(true);
+        CluCoins(true);
         PlayerManager.Instance.AddCoins(coins);
         if (!MapManager.Instance.currentMap.Complete)
         {
@@ -826,7 +826,7 @@ public class GameMgr
         }
 
         lineCarControl.lineCarAudio.source.enabled = false;
-        CluConis(false);
+        CluCoins(false);
 
         PlayerManager.Instance.AddCoins(coins);
 
@@ -834,11 +834,11 @@ public class GameMgr
         {
             // Experience: 10 for every whole 1000 units driven. For example, 2500 gives (int)2.5 =
             // 2, so 20. Below 1000 gives nothing.
-            int _hongbao = (int)(distance * 0.001f);
-            int _augry = _hongbao * 10;
-            if (_augry != 0)
+            int thousands = (int)(distance * 0.001f);
+            int exp = thousands * 10;
+            if (exp != 0)
             {
-                PlayerManager.Instance.player.CurrentExp += _augry;
+                PlayerManager.Instance.player.CurrentExp += exp;
                 UpPlayerLevel();
             }
             if (MapManager.Instance.currentMap.gameWay == Map.GameWay.One)
@@ -858,11 +858,11 @@ public class GameMgr
         }
         else if (MapManager.Instance.currentMap.gameMode == Map.GameMode.TIME)
         {
-            int _hongbao = (int)(distance * 0.001f);
-            int _augry = _hongbao * 10;
-            if (_augry != 0)
+            int thousands = (int)(distance * 0.001f);
+            int exp = thousands * 10;
+            if (exp != 0)
             {
-                PlayerManager.Instance.player.CurrentExp += _augry;
+                PlayerManager.Instance.player.CurrentExp += exp;
                 UpPlayerLevel();
             }
             if (MapManager.Instance.currentMap.gameWay == Map.GameWay.One)
@@ -931,17 +931,17 @@ public class GameMgr
             return;
         }
         lineCarControl.lineCarAudio.source.enabled = false;
-        CluConis(false);
+        CluCoins(false);
 
         PlayerManager.Instance.AddCoins(coins);
 
         if (MapManager.Instance.currentMap.gameMode == Map.GameMode.TIME)
         {
-            int _hongbao = (int)(distance * 0.001f);
-            int _augry = _hongbao * 10;
-            if (_augry != 0)
+            int thousands = (int)(distance * 0.001f);
+            int exp = thousands * 10;
+            if (exp != 0)
             {
-                PlayerManager.Instance.player.CurrentExp += _augry;
+                PlayerManager.Instance.player.CurrentExp += exp;
                 UpPlayerLevel();
             }
             if (MapManager.Instance.currentMap.gameWay == Map.GameWay.One)
@@ -981,10 +981,10 @@ public class GameMgr
         ViewPresenterMono<OverViewPresenter, OverView>.Instance.UpdateOverInfo(args);
         ViewPresenterMono<OverViewPresenter, OverView>.Instance.ViewComponent.TextDict["txtOver"].text = "FAILED";
         ViewPresenterMono<OverViewPresenter, OverView>.Instance.ViewComponent.ViewObject.SetActive(true);
-        GameContext.gameContext.StartCoroutine(ShowWinw());
+        GameContext.gameContext.StartCoroutine(ShowTimeOver());
     }
 
-    IEnumerator ShowWinw()
+    IEnumerator ShowTimeOver()
     {
         yield return new WaitForSeconds(1f);
         ViewPresenterMono<OverViewPresenter, OverView>.Instance.Show(false, true);
@@ -995,7 +995,7 @@ public class GameMgr
     /// (the cast comes before the multiply). The map award is added only on a win. For example, 5
     /// misses, 1234 units and 3.7 s give 100 + 123 + 30.
     /// </summary>
-    private void CluConis(bool isWin)
+    private void CluCoins(bool isWin)
     {
         missCoins = miss * 20;
         distanceCoins = (int)(distance * 0.1f);
@@ -1031,7 +1031,7 @@ public class GameMgr
 
     float fuelTime;
 
-    float t1 = 0;
+    float infoTimer = 0;
 
-    int f = 0;
+    int scoreRate = 0;
 }

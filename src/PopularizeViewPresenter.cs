@@ -34,8 +34,8 @@ public class PopularizeViewPresenter : ViewPresenterMono<PopularizeViewPresenter
     {
         // The counter goes up on every call, so the panel appears only for the first three calls.
         // Later calls return without showing it.
-        GameMgr.Instance.tgcount++;
-        if (GameMgr.Instance.tgcount>3)
+        GameMgr.Instance.popularizeCount++;
+        if (GameMgr.Instance.popularizeCount>3)
         {
             return;
         }
