@@ -134,7 +134,7 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView> 
                 GameManager.ShowAchievementsRequested(PlayerManager.Instance.MapLevel);
                 break;
             case ViewEvent.Set:
-                ViewPresenterMono<SetViewPresenter, SetView>.Instance.ShowSeting();
+                ViewPresenterMono<SetViewPresenter, SetView>.Instance.ShowSetting();
                 break;
             case ViewEvent.Game1:
                 GameManager.OpenDownload("com.street.racing.car.traffic.speed.obdelin");
@@ -423,9 +423,9 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView> 
 
     /// <summary>
     /// Compares the fields one at a time, not as one timestamp. A greater year or month returns
-    /// true at once. On a later day, i1 + u1 counts the hours from the saved hour to now, and at
-    /// exactly 24 the minutes and then the seconds decide. For example, saved day 3 at 10:30:15 and
-    /// now day 4 at 10:30:20 gives true, and now day 4 at 08:30:20 gives false.
+    /// true at once. On a later day, hoursToToday + hoursToday counts the hours from the saved hour
+    /// to now, and at exactly 24 the minutes and then the seconds decide. For example, saved day 3
+    /// at 10:30:15 and now day 4 at 10:30:20 gives true, and now day 4 at 08:30:20 gives false.
     /// </summary>
     public bool CheckTime() {
 
@@ -436,12 +436,12 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView> 
         } else if (nowtime.Month > PlayerManager.Instance.player.Month) {
             return true;
         } else if (nowtime.Day > PlayerManager.Instance.player.Day) {
-            int i1 = 24 * (nowtime.Day - PlayerManager.Instance.player.Day) - PlayerManager.Instance.player.Hour;
-            int u1 = nowtime.Hour;
+            int hoursToToday = 24 * (nowtime.Day - PlayerManager.Instance.player.Day) - PlayerManager.Instance.player.Hour;
+            int hoursToday = nowtime.Hour;
 
-            if ((i1 + u1) > 24) {
+            if ((hoursToToday + hoursToday) > 24) {
                 return true;
-            } else if ( (i1 + u1)== 24) {
+            } else if ( (hoursToToday + hoursToday)== 24) {
                 if (nowtime.Minute > PlayerManager.Instance.player.Minute) {
                     return true;
                 }else if(nowtime.Minute == PlayerManager.Instance.player.Minute) {

@@ -108,8 +108,8 @@ public class MapView : ViewMono
     public RectTransform mapContatiner;
     public MapSelected mapselected;
 
-    public List<MapSelected> mepselecteds = new List<MapSelected>();
-    private bool isFristSet = true;
+    public List<MapSelected> mapSelecteds = new List<MapSelected>();
+    private bool isFirstSet = true;
     [HideInInspector]
     public Button btnPlayy;
     [HideInInspector]
@@ -286,7 +286,7 @@ public class MapView : ViewMono
 
     /// <summary>
     /// currentMap.weather indexes both WeatherName and weatherSprite, so the two arrays need the
-    /// same order and length. currentMap.Id must be a valid index into mepselecteds.
+    /// same order and length. currentMap.Id must be a valid index into mapSelecteds.
     /// </summary>
     public void ShowMap(Map currentMap)
     {
@@ -307,11 +307,11 @@ public class MapView : ViewMono
         ImgDict[imgType].gameObject.SetActive(true);
         // Setting transform.parent keeps the world position, so the next line zeroes localPosition
         // to put the marker on the chosen map entry. Keep the two lines in this order.
-        ImgDict[imgSelected].gameObject.transform.parent = mepselecteds[currentMap.Id].transform;
+        ImgDict[imgSelected].gameObject.transform.parent = mapSelecteds[currentMap.Id].transform;
         ImgDict[imgSelected].gameObject.transform.localPosition = Vector3.zero;
 
         // The container is centred only on the first call; later calls move just the marker.
-        if (isFristSet)
+        if (isFirstSet)
         {
             StartCoroutine(SetMapContainerPos());
         }
@@ -329,7 +329,7 @@ public class MapView : ViewMono
         // left.
         float dis = ViewObject.transform.position.x - ImgDict[imgSelected].gameObject.transform.parent.transform.position.x;
         mapContatiner.transform.position += new Vector3(dis, 0, 0);
-        isFristSet = false;
+        isFirstSet = false;
     }
 
     /// <summary>
@@ -360,12 +360,12 @@ public class MapView : ViewMono
     /// Everything that marks a selection is hidden first, then the switches below show only what
     /// the current mode and way allow.
     /// </summary>
-    public void ShowSelectByMode(bool onewayLocekd, bool twowayLocked,
+    public void ShowSelectByMode(bool oneWayLocked, bool twoWayLocked,
         float score, int OneWaylevel, int TwoWayLevel, Map current)
     {
         // Next starts enabled if at least one way is unlocked. CAREER then forces it on, and way
         // No turns it off for other modes.
-        btnNextt.interactable = !onewayLocekd || !twowayLocked;
+        btnNextt.interactable = !oneWayLocked || !twoWayLocked;
         ImgDict[imgWaySelect].gameObject.SetActive(false);
         ImgDict[imgWeather].gameObject.SetActive(false);
         TextDict[txtHighestScore].gameObject.SetActive(false);
@@ -406,7 +406,7 @@ public class MapView : ViewMono
             case Map.GameWay.One:
                 // A locked way gets no marker and no type icon. CAREER never shows the way marker,
                 // though the type text and icon are still set.
-                if (!onewayLocekd)
+                if (!oneWayLocked)
                 {
                     if (current.gameMode != Map.GameMode.CAREER)
                     {
@@ -422,7 +422,7 @@ public class MapView : ViewMono
             case Map.GameWay.Two:
 
 
-                if (!twowayLocked)
+                if (!twoWayLocked)
                 {
                     if (current.gameMode != Map.GameMode.CAREER)
                     {
@@ -449,8 +449,8 @@ public class MapView : ViewMono
         // flags alone.
         ButtonDict[btnOneWay].gameObject.SetActive(index > 0);
         ButtonDict[btnTwoWay].gameObject.SetActive(index > 0);
-        ButtonDict[btnOneWayLocked].gameObject.SetActive(onewayLocekd);
-        ButtonDict[btnTwoWayLocked].gameObject.SetActive(twowayLocked);
+        ButtonDict[btnOneWayLocked].gameObject.SetActive(oneWayLocked);
+        ButtonDict[btnTwoWayLocked].gameObject.SetActive(twoWayLocked);
 
         // Unlock levels are written even when the overlay is hidden.
         TextDict[txtOneWayLocked].text = OneWaylevel.ToString();

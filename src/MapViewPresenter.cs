@@ -17,30 +17,30 @@ public class MapViewPresenter : ViewPresenterMono<MapViewPresenter, MapView>
     {
         // Container width is half the map count, rounded up, times 256. For example, 5 maps gives
         // (int)2.5 + 1 = 3, so 768; 4 maps gives 2, so 512; 0 maps gives width 0.
-        float f = 0;
-        float rsize = 256;
+        float width = 0;
+        float entryWidth = 256;
         if (MapManager.Instance.mapList.Count % 2 == 0)
         {
-            f = MapManager.Instance.mapList.Count * 0.5f;
+            width = MapManager.Instance.mapList.Count * 0.5f;
         }
         else
         {
-            f = (int) (MapManager.Instance.mapList.Count * 0.5f) + 1;
+            width = (int) (MapManager.Instance.mapList.Count * 0.5f) + 1;
         }
 
-        f *= rsize;
+        width *= entryWidth;
 
         ViewComponent.mapContatiner.sizeDelta =
-            new Vector2(f, ViewComponent.mapContatiner.sizeDelta.y);
+            new Vector2(width, ViewComponent.mapContatiner.sizeDelta.y);
 
         // One entry per map, in mapList order. SelectedMap indexes mapList directly, so whatever
         // an entry reports back must be a valid position in that list.
         for (int i = 0; i < MapManager.Instance.mapList.Count; i++)
         {
-            var newMapSelecteds = Instantiate(ViewComponent.mapselected, ViewComponent.mapContatiner);
-            ViewComponent.mepselecteds.Add(newMapSelecteds);
+            var newMapSelected = Instantiate(ViewComponent.mapselected, ViewComponent.mapContatiner);
+            ViewComponent.mapSelecteds.Add(newMapSelected);
 
-            newMapSelecteds.Init(MapManager.Instance.mapList[i], ViewComponent.sceneSprite, SelectedMap);
+            newMapSelected.Init(MapManager.Instance.mapList[i], ViewComponent.sceneSprite, SelectedMap);
         }
     }
 

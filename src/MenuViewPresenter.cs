@@ -61,7 +61,7 @@ public class MenuViewPresenter : ViewPresenterMono<MenuViewPresenter, MenuView>
                 GameManager.ShowAchievementsRequested(PlayerManager.Instance.MapLevel);
                 break;
             case ViewEvent.Set:
-                SetViewPresenter.Instance.ShowSeting();
+                SetViewPresenter.Instance.ShowSetting();
                 break;
             case ViewEvent.FreeCoins:
                 GameMgr.Instance.freeGt = FreeGetType.FreeCoins;

@@ -209,7 +209,7 @@ public class OverView : ViewMono
         SoundManager.Instance.PlayAudio(MusicName.Success);
         TextDict["txtOver"].gameObject.SetActive(false);
     }
-    private IEnumerator ShowFial(bool isTimeOver)
+    private IEnumerator ShowFail(bool isTimeOver)
     {
         // The title is set before the wait, so it shows at once; the rest changes a frame later.
         TextDict[txtTitle].text = "FAILED";
@@ -247,7 +247,7 @@ public class OverView : ViewMono
         else
         {
             TextDict["txtOver"].text = "FIAL";
-            StartCoroutine(ShowFial(isTimeOver));
+            StartCoroutine(ShowFail(isTimeOver));
         }
 
         SoundManager.Instance.StopBGM();
@@ -303,15 +303,15 @@ public class OverView : ViewMono
         // The title font drops from 100 to the size saved in Start over 0.5 s.
         UIAnimation.Instance.TransFontSize(TextDict[txtTitle], 100f, txtTitleSize, 0.5f, 0f);
         yield return new WaitForSeconds(0.2f);
-        UIAnimation.Instance.TransfromPosition(ImgDict[imgDis].rectTransform, ImgDict[imgDis].rectTransform.position, imgDisPos, 0.3f, 0f);
+        UIAnimation.Instance.TransformPosition(ImgDict[imgDis].rectTransform, ImgDict[imgDis].rectTransform.position, imgDisPos, 0.3f, 0f);
         yield return new WaitForSeconds(0.2f);
-        UIAnimation.Instance.TransfromPosition(ImgDict[imgMiss].rectTransform, ImgDict[imgMiss].rectTransform.position, imgMissPos, 0.3f, 0f);
+        UIAnimation.Instance.TransformPosition(ImgDict[imgMiss].rectTransform, ImgDict[imgMiss].rectTransform.position, imgMissPos, 0.3f, 0f);
         yield return new WaitForSeconds(0.2f);
-        UIAnimation.Instance.TransfromPosition(ImgDict[imgHighSpeed].rectTransform, ImgDict[imgHighSpeed].rectTransform.position, imgHighSpeedPos, 0.3f, 0f);
+        UIAnimation.Instance.TransformPosition(ImgDict[imgHighSpeed].rectTransform, ImgDict[imgHighSpeed].rectTransform.position, imgHighSpeedPos, 0.3f, 0f);
         yield return new WaitForSeconds(0.2f);
-        UIAnimation.Instance.TransfromPosition(ImgDict[imgAward].rectTransform, ImgDict[imgAward].rectTransform.position, imgAwardPos, 0.3f, 0f);
+        UIAnimation.Instance.TransformPosition(ImgDict[imgAward].rectTransform, ImgDict[imgAward].rectTransform.position, imgAwardPos, 0.3f, 0f);
         yield return new WaitForSeconds(0.2f);
-        UIAnimation.Instance.TransfromPosition(ImgDict[imgTotalCoins].rectTransform, ImgDict[imgTotalCoins].rectTransform.position, imgTotalCoinsPos, 0.3f, 0f);
+        UIAnimation.Instance.TransformPosition(ImgDict[imgTotalCoins].rectTransform, ImgDict[imgTotalCoins].rectTransform.position, imgTotalCoinsPos, 0.3f, 0f);
         yield return new WaitForSeconds(0.2f);
         UIAnimation.Instance.TransFontNum(TextDict[txtCoins], 0f, coinsTemp, 0.5f, 0f);
         yield return new WaitForSeconds(0.5f);

@@ -10,7 +10,7 @@ public class OverViewPresenter : ViewPresenterMono<OverViewPresenter, OverView>
         switch (ve)
         {
             case ViewEvent.Next:
-                Load1();
+                LoadNext();
                 break;
             case ViewEvent.Restart:
                 // Re-enables the countdown and the car audio source before restarting, the same
@@ -78,7 +78,7 @@ public class OverViewPresenter : ViewPresenterMono<OverViewPresenter, OverView>
 
   
 
-    private void Load1()
+    private void LoadNext()
     {
         ViewComponent.load.gameObject.SetActive(true);
 

@@ -17,12 +17,12 @@ public class PauseViewPresenter : ViewPresenterMono<PauseViewPresenter, PauseVie
                 // on.
                 if (bindex == 0)
                 {
-                    GameManager.ExitMenu(Load0);
+                    GameManager.ExitMenu(LoadMenu);
 
                 }
                 else
                 {
-                    Ads.ads.showAdMobInterstitialOnly(Load1);
+                    Ads.ads.showAdMobInterstitialOnly(LoadRestart);
                 }
                 break;
             case ViewEvent.Resume:
@@ -95,12 +95,12 @@ public class PauseViewPresenter : ViewPresenterMono<PauseViewPresenter, PauseVie
     }
 
 
-    void Load0()
+    void LoadMenu()
     {
         SceneManager.LoadScene(0);
     }
 
-    void Load1()
+    void LoadRestart()
     {
         ViewComponent.load.gameObject.SetActive(true);
         SceneManager.LoadScene(SceneManager.GetActiveScene().name);

@@ -68,15 +68,15 @@ public class PlayerManager
     {
         get
         {
-            int lever = 0;
+            int level = 0;
             for (int i = 0; i < MapManager.Instance.mapList.Count; i++)
             {
                 if (!MapManager.Instance.mapList[i].Locked)
                 {
-                    lever++;
+                    level++;
                 }
             }
-            return lever;
+            return level;
         }
     }
 }

@@ -44,7 +44,7 @@ public class SetViewPresenter : ViewPresenterMono<SetViewPresenter,SetView>
 
     }
     //显示设置窗口
-    public void ShowSeting()
+    public void ShowSetting()
     {
 		ViewComponent.ShowSetWindow ();
 		ViewComponent.UpdateSound (SetManager.Instance.SoundMute);

@@ -26,7 +26,7 @@ public class UIAnimation : MonoBehaviour
     /// <summary>
     /// Moves a UI element's position from `from` to `to`.
     /// </summary>
-    public void TransfromPosition(RectTransform rt, Vector3 from, Vector3 to, float duration, float delay)
+    public void TransformPosition(RectTransform rt, Vector3 from, Vector3 to, float duration, float delay)
     {
         StartCoroutine(Tween(duration, delay, k => rt.position = Vector3.Lerp(from, to, k)));
     }
