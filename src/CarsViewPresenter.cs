@@ -110,8 +110,7 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView> 
                 break;
             case ViewEvent.Upgrade:
                 // For Upgrade, o must be a boxed int. Values outside 0 to 3 do nothing.
-                int index = (int)o;
-                Upgrade(index);
+                Upgrade((int)o);
                 break;
             case ViewEvent.Bonus:
 

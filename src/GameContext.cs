@@ -14,9 +14,9 @@ public class GameContext : MonoBehaviour
 		Screen.sleepTimeout = -1;
 		// Only the first instance is kept. Later copies destroy themselves before touching any
 		// manager.
-		if ((bool)gameContext)
+		if (gameContext)
 		{
-			Object.Destroy(base.gameObject);
+			Object.Destroy(gameObject);
 			return;
 		}
 		gameContext = this;

@@ -14,15 +14,11 @@ public class GameViewPresenter : ViewPresenterMono<GameViewPresenter, GameView> 
             case ViewEvent.Left:
                 // For Left, Right, Brake, Throttle, Full, Horn and CameraChange, o must be a boxed
                 // bool, or the cast throws.
-                bool lf = (bool)o;
-
-                UseLeftController(lf);
+                UseLeftController((bool)o);
 
                 break;
             case ViewEvent.Right:
-                 bool rf = (bool)o;
-
-                UseRightController(rf);
+                UseRightController((bool)o);
 
                 break;
             case ViewEvent.Brake:
@@ -50,10 +46,8 @@ public class GameViewPresenter : ViewPresenterMono<GameViewPresenter, GameView> 
                 SoundManager.Instance.PlayAudio(MusicName.Car_Horn2);
                 break;
             case ViewEvent.CameraChange:
-                bool v = (bool)o;
-
                 // The camera changes only on a true value.
-                if (v) {
+                if ((bool)o) {
 
                     GameMgr.Instance.SetCameraParent();
 

@@ -73,8 +73,7 @@ public class MapViewPresenter : ViewPresenterMono<MapViewPresenter, MapView>
             case ViewEvent.Back:
                 // A status of 0 leaves for the cars screen. Any other value stays here and redraws
                 // the car and mode selections.
-                int curStatus = (int) o;
-                if (curStatus == 0)
+                if ((int) o == 0)
                 {
                     HidePanel();
                     CarsViewPresenter.Instance.ShowPanel();
@@ -87,30 +86,25 @@ public class MapViewPresenter : ViewPresenterMono<MapViewPresenter, MapView>
 
                 break;
             case ViewEvent.SelectedMode:
-                int gameMode = (int) o;
                 // The int is cast to the enum without a range check. ShowSelectByMode may then
                 // reset the route to No if that route is locked for this mode.
-                MapManager.Instance.currentMap.gameMode = (Map.GameMode) gameMode;
+                MapManager.Instance.currentMap.gameMode = (Map.GameMode) (int) o;
                 ShowSelectByMode();
                 break;
             case ViewEvent.SelectedWay:
-                int gameWay = (int) o;
-                MapManager.Instance.currentMap.gameWay = (Map.GameWay) gameWay;
+                MapManager.Instance.currentMap.gameWay = (Map.GameWay) (int) o;
                 ShowSelectByMode();
                 break;
             case ViewEvent.SelectedScene:
-                int sceneId = (int) o;
-                MapManager.Instance.currentMap.sceneId = sceneId;
+                MapManager.Instance.currentMap.sceneId = (int) o;
                 ShowSelectByScene();
                 break;
             case ViewEvent.SelectedWeather:
-                int weather = (int) o;
-                MapManager.Instance.currentMap.weather = weather;
+                MapManager.Instance.currentMap.weather = (int) o;
                 ShowSelectByScene();
                 break;
             case ViewEvent.UnLocked:
-                int lockedid = (int) o;
-                UnLockedMap(lockedid);
+                UnLockedMap((int) o);
                 break;
             // Career shows the map list with no weather buttons. Other modes show the scene panel
             // with weather buttons and hide the one-way and two-way buttons. Either way, Next is

@@ -93,7 +93,7 @@ public class OverView : ViewMono
         imgHighSpeedPos = ImgDict[imgHighSpeed].transform.position;
         imgTotalCoinsPos = ImgDict[imgTotalCoins].transform.position;
         imgAwardPos = ImgDict[imgAward].transform.position;
-        txtTitleSize = (int)(TextDict[txtTitle].fontSize);
+        txtTitleSize = TextDict[txtTitle].fontSize;
     }
 
     protected override bool HandButton(GameObject btn)
@@ -296,8 +296,8 @@ public class OverView : ViewMono
         // and endF 0.15. A zero need-exp gives an infinite or NaN fraction, since float division
         // does not throw.
         int upnum = currentLevel - lastLevel;
-        float startF = (float)lastExp / (float)lastNeedExp;
-        float endF = (float)currentExp / (float)currentNeedExp;
+        float startF = lastExp / lastNeedExp;
+        float endF = currentExp / currentNeedExp;
         StartCoroutine(LevelChange(ImgDict[imgLevel].gameObject, upnum, startF, endF));
 
         // The title font drops from 100 to the size saved in Start over 0.5 s.

@@ -11,11 +11,10 @@ public class PauseViewPresenter : ViewPresenterMono<PauseViewPresenter, PauseVie
         switch (ve)
         {
             case ViewEvent.LoadScene:
-                int bindex = (int) o;
                 // Index 0 leaves for build scene 0 through ExitMenu. Any other index shows an
                 // interstitial ad first and then reloads the active scene with the loading overlay
                 // on.
-                if (bindex == 0)
+                if ((int) o == 0)
                 {
                     GameManager.ExitMenu(LoadMenu);
 
@@ -48,10 +47,9 @@ public class PauseViewPresenter : ViewPresenterMono<PauseViewPresenter, PauseVie
                 SetDefCamera(cameratype);
                 break;
             case ViewEvent.ControlChange:
-                int contype = (int) o;
                 // SetDefController reads ControlType back from SetManager, so it has to be stored
                 // first.
-                SetManager.Instance.ControlType = contype;
+                SetManager.Instance.ControlType = (int) o;
                 SetDefController();
                 break;
             case ViewEvent.Game1:
@@ -67,8 +65,7 @@ public class PauseViewPresenter : ViewPresenterMono<PauseViewPresenter, PauseVie
                 GameManager.ShowAchievementsRequested(PlayerManager.Instance.MapLevel);
                 break;
             case ViewEvent.BuyNos:
-                int num = (int) o;
-                BuyNos(num);
+                BuyNos((int) o);
                 break;
             
             case ViewEvent.FreeNos:

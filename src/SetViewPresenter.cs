@@ -26,13 +26,11 @@ public class SetViewPresenter : ViewPresenterMono<SetViewPresenter,SetView>
 		case ViewEvent.CameraChange:
 			// The payload is unboxed as int, so CameraChange must always send a boxed int or this
 			// cast throws.
-			int cametaChangeIndex=(int)o;
-			SetManager.Instance.CameraType=cametaChangeIndex;
+			SetManager.Instance.CameraType=(int)o;
 			break;
 		case ViewEvent.ControlChange:
 			// Same rule as the camera case: the payload must be a boxed int dropdown index.
-			int controlChangeIndex=(int)o;
-			SetManager.Instance.ControlType=controlChangeIndex;
+			SetManager.Instance.ControlType=(int)o;
 			break;
 
 		default:

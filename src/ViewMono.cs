@@ -59,10 +59,9 @@ public class ViewMono : MonoBehaviour {
                 {
                     Debug.LogError(" Button has key");
                 }
-                Button tempBtn = btn;
                 // Each listener passes its own button's GameObject to HandButton.
-                btn.onClick.AddListener(() => { HandButton(tempBtn.gameObject); });
-                ButtonDict.Add(btn.name, tempBtn);
+                btn.onClick.AddListener(() => { HandButton(btn.gameObject); });
+                ButtonDict.Add(btn.name, btn);
             }
         }
     }
@@ -73,8 +72,7 @@ public class ViewMono : MonoBehaviour {
     protected virtual Button GetButton(string key) {
         if (ButtonDict.ContainsKey(key))
         {
-            var btn = ButtonDict[key];
-            return btn;
+            return ButtonDict[key];
         }
         return null;
     }
@@ -125,8 +123,7 @@ public class ViewMono : MonoBehaviour {
     protected virtual void SetButtonInteractable(string key, bool flag) {
         if (ButtonDict.ContainsKey(key))
         {
-            var btn = ButtonDict[key];
-            btn.interactable = flag;
+            ButtonDict[key].interactable = flag;
         }
     }
 
@@ -134,8 +131,7 @@ public class ViewMono : MonoBehaviour {
     protected virtual void SetButtonActive(string key, bool flag) {
         if (ButtonDict.ContainsKey(key))
         {
-            var btn = ButtonDict[key];
-            btn.gameObject.SetActive(flag);
+            ButtonDict[key].gameObject.SetActive(flag);
         }
     }
 
@@ -143,8 +139,7 @@ public class ViewMono : MonoBehaviour {
     protected virtual void SetImageState(string key, bool flag) {
         if (ImgDict.ContainsKey(key))
         {
-            var img = ImgDict[key];
-            img.gameObject.SetActive(flag);
+            ImgDict[key].gameObject.SetActive(flag);
         }
     }
    

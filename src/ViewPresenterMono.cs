@@ -28,7 +28,7 @@ public class  ViewPresenterMono<T,T2> :MonoBehaviour where T2:ViewMono
 	protected virtual void InitPanel(){
 		// Subclasses overriding InitPanel must call the base version or view events never reach
 		// Execute.
-		ViewComponent.OnSendMessage+=new ViewMono.ViewDelegate (Execute);
+		ViewComponent.OnSendMessage+=Execute;
 	}
 
 	/// <summary>
