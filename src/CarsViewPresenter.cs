@@ -146,7 +146,7 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView> 
                 break;
         }
         // The click sound plays after every event, including ones that match no case.
-        SoundManager.Instance.PlayAudio("click");
+        SoundManager.Instance.PlayAudio(MusicName.click);
     }
 
 

@@ -10,8 +10,7 @@ public class GameContext : MonoBehaviour
 
 	private void Awake()
 	{
-		// -1 is SleepTimeout.NeverSleep, which keeps the screen awake.
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		// Only the first instance is kept. Later copies destroy themselves before touching any
 		// manager.
 		if (gameContext)

@@ -116,20 +116,20 @@ public class MapViewPresenter : ViewPresenterMono<MapViewPresenter, MapView>
                     ViewComponent.imgMaps.gameObject.SetActive(true);
                     ViewComponent.imgSelectModePanel.gameObject.SetActive(false);
                     ViewComponent.imgSelectScenePanel.gameObject.SetActive(false);
-                    ViewComponent.ButtonDict["btnWeatherDay"].gameObject.SetActive(false);
-                    ViewComponent.ButtonDict["btnWeatherDusk"].gameObject.SetActive(false);
-                    ViewComponent.ButtonDict["btnWeatherNight"].gameObject.SetActive(false);
+                    ViewComponent.ButtonDict[MapView.btnWeatherDay].gameObject.SetActive(false);
+                    ViewComponent.ButtonDict[MapView.btnWeatherDusk].gameObject.SetActive(false);
+                    ViewComponent.ButtonDict[MapView.btnWeatherNight].gameObject.SetActive(false);
                 }
                 else
                 {
                     ViewComponent.imgMaps.gameObject.SetActive(false);
                     ViewComponent.imgSelectModePanel.gameObject.SetActive(false);
                     ViewComponent.imgSelectScenePanel.gameObject.SetActive(true);
-                    ViewComponent.ButtonDict["btnWeatherDay"].gameObject.SetActive(true);
-                    ViewComponent.ButtonDict["btnWeatherDusk"].gameObject.SetActive(true);
-                    ViewComponent.ButtonDict["btnWeatherNight"].gameObject.SetActive(true);
-                    ViewComponent.ButtonDict["btnOneWay"].gameObject.SetActive(false);
-                    ViewComponent.ButtonDict["btnTwoWay"].gameObject.SetActive(false);
+                    ViewComponent.ButtonDict[MapView.btnWeatherDay].gameObject.SetActive(true);
+                    ViewComponent.ButtonDict[MapView.btnWeatherDusk].gameObject.SetActive(true);
+                    ViewComponent.ButtonDict[MapView.btnWeatherNight].gameObject.SetActive(true);
+                    ViewComponent.ButtonDict[MapView.btnOneWay].gameObject.SetActive(false);
+                    ViewComponent.ButtonDict[MapView.btnTwoWay].gameObject.SetActive(false);
 
                     ShowSelectByScene();
                 }
