@@ -3,8 +3,8 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// The garage scene: menu, cars, maps, settings, shop and share screens, each job started as a new
-// user would, through the host, then the rules of buying, upgrading and unlocking.
+// The garage scene: menu, cars, maps, settings, shop and share screens, each started as a new user
+// would, through the host, then the rules of buying, upgrading and unlocking.
 public class GarageTests : GameTest
 {
     static bool Shown(string name)

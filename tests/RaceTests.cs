@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 // The race scenes: the chosen car, controls, traffic, missions and modes, pause and result screens,
-// each job started from the menu as a new user would, through the host, then the rules of winning,
+// each started from the menu as a new user would, through the host, then the rules of winning,
 // crashing, timing out, boosting and levelling up.
 public class RaceTests : GameTest
 {
@@ -97,7 +97,7 @@ public class RaceTests : GameTest
     static bool Complete() { return Host.Screen().Contains("txtTitle: COMPLETE"); }
 
     [Fact]
-    public void Job1_RaceStartsWithChosenCarAndHud()
+    public void RaceStartsWithChosenCarAndHud()
     {
         string screen = StartRace(0, () =>
         {
@@ -114,7 +114,7 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void Job2_Controls()
+    public void Controls()
     {
         StartRace();
         NoTraffic();
@@ -155,7 +155,7 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void Job3_TrafficNearMissAndCrash()
+    public void TrafficNearMissAndCrash()
     {
         StartRace(2);
         Assert.Contains("txtMissLeft: 5", Run("wait 1"));
@@ -178,7 +178,7 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void Job4_CareerMissionsCompleteAndUnlockTheNext()
+    public void CareerMissionsCompleteAndUnlockTheNext()
     {
         StartRace(0);
         NoTraffic();
@@ -209,7 +209,7 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void Job4_EndlessAndTimeTrialKeepTheBestScore()
+    public void EndlessAndTimeTrialKeepTheBestScore()
     {
         Host.Setup();
         Player.CurLevel = 2;
@@ -243,7 +243,7 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void Job5_Pause()
+    public void Pause()
     {
         StartRace();
         Run("down btnThrottle", "wait 1");
@@ -290,7 +290,7 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void Job6_ResultScreen()
+    public void ResultScreen()
     {
         StartRace();
         Drive(() => GameMgr.Instance.distance > 100);
